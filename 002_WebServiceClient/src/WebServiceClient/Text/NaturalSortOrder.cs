@@ -1,0 +1,10 @@
+namespace WebServiceClient.Text
+{
+    [System.Runtime.InteropServices.ComVisible(true)]
+    public enum NaturalSortOrder
+    {
+        None,
+        Ascending,
+        Descending,
+    }
+}

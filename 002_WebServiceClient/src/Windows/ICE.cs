@@ -1,0 +1,12 @@
+namespace Windows
+{
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public enum ICE
+    {
+        None,
+        Glow,
+        Shadow,
+        Pulse,
+        Alpha,
+    }
+}

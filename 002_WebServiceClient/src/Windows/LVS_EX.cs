@@ -1,0 +1,31 @@
+using System;
+
+namespace Windows
+{
+    [System.Runtime.InteropServices.ComVisible(false)]
+    [Flags]
+    public enum LVS_EX : uint
+    {
+        GRIDLINES = 0x00000001,
+        SUBITEMIMAGES = 0x00000002,
+        CHECKBOXES = 0x00000004,
+        TRACKSELECT = 0x00000008,
+        HEADERDRAGDROP = 0x00000010,
+        FULLROWSELECT = 0x00000020,
+        ONECLICKACTIVATE = 0x00000040,
+        TWOCLICKACTIVATE = 0x00000080,
+        FLATSB = 0x00000100,
+        REGIONAL = 0x00000200,
+        INFOTIP = 0x00000400,
+        UNDERLINEHOT = 0x00000800,
+        UNDERLINECOLD = 0x00001000,
+        MULTIWORKAREAS = 0x00002000,
+        LABELTIP = 0x00004000,
+        BORDERSELECT = 0x00008000,
+        DOUBLEBUFFER = 0x00010000,
+        HIDELABELS = 0x00020000,
+        SINGLEROW = 0x00040000,
+        SNAPTOGRID = 0x00080000,
+        SIMPLESELECT = 0x00100000
+    }
+}

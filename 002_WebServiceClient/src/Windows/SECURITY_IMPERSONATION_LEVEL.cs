@@ -1,0 +1,11 @@
+namespace Windows
+{
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public enum SECURITY_IMPERSONATION_LEVEL
+    {
+        SecurityAnonymous = 0,
+        SecurityIdentification = 1,
+        SecurityImpersonation = 2,
+        SecurityDelegation = 3,
+    };
+}
