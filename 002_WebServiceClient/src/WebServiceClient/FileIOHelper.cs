@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Text;
-using WebServiceClient.Windows;
+using Windows;
 
 namespace WebServiceClient
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Windows;
+using FILETIME = Windows.FILETIME;
 
 namespace WebServiceClient
 {

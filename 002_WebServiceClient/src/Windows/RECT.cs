@@ -1,0 +1,14 @@
+using System.Runtime.InteropServices;
+
+namespace Windows
+{
+    [ComVisible(false)]
+    [StructLayout(LayoutKind.Sequential)]
+    public struct RECT
+    {
+        public int left;
+        public int top;
+        public int right;
+        public int bottom;
+    }
+}
