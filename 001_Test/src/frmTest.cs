@@ -850,19 +850,19 @@ namespace Test
 
 			_nicoApi.TaskException += new WebClientBase.AsyncWebExceptionEventHandler(_nico_TaskExecution);
 			_nicoApi.RequestTrace += new WebClientBase.RequestTraceEventHandler(_nico_RequestTrace);
-			_nicoApi.LoginStateCompleted += new NicoApiClient.LoginStateCompletedEventHandler(_nico_LoginStateCompleted);
-			_nicoApi.LoginCompleted += new NicoApiClient.LoginCompletedEventHandler(_nico_LoginCompleted);
-			_nicoApi.AllVideoInfoCompleted += new NicoApiClient.AllVideoInfoCompletedEventHandler(_nico_AllVideoInfoCompleted);
-			_nicoApi.GetCommentProgress += new NicoApiClient.GetCommentProgressEventHandler(_nico_GetCommentProgress);
-			_nicoApi.GetCommentCompleted += new NicoApiClient.GetCommentCompletedEventHandler(_nico_GetCommentCompleted);
-			_nicoApi.DownloadVideoBegin += new NicoApiClient.DownloadVideoBeginEventHandler(_nico_DownloadVideoBegin);
-			_nicoApi.DownloadVideoProgress += new NicoApiClient.DownloadVideoProgressEventHandler(_nico_DownloadVideoProgress);
-			_nicoApi.DownloadVideoCompleted += new NicoApiClient.DownloadVideoCompletedEventHandler(_nico_DownloadVideoCompleted);
+			_nicoApi.LoginStateCompleted += new LoginStateCompletedEventHandler(_nico_LoginStateCompleted);
+			_nicoApi.LoginCompleted += new LoginCompletedEventHandler(_nico_LoginCompleted);
+			_nicoApi.AllVideoInfoCompleted += new AllVideoInfoCompletedEventHandler(_nico_AllVideoInfoCompleted);
+			_nicoApi.GetCommentProgress += new GetCommentProgressEventHandler(_nico_GetCommentProgress);
+			_nicoApi.GetCommentCompleted += new GetCommentCompletedEventHandler(_nico_GetCommentCompleted);
+			_nicoApi.DownloadVideoBegin += new DownloadVideoBeginEventHandler(_nico_DownloadVideoBegin);
+			_nicoApi.DownloadVideoProgress += new DownloadVideoProgressEventHandler(_nico_DownloadVideoProgress);
+			_nicoApi.DownloadVideoCompleted += new DownloadVideoCompletedEventHandler(_nico_DownloadVideoCompleted);
 
 			_propertyInfo = new PropertyInfo();
 
 			Assembly assm = Assembly.GetExecutingAssembly();
-			_configPath = Path.GetDirectoryName(assm.Location) + "\\" + Path.GetFileNameWithoutExtension(assm.Location) + ".dat";
+			_configPath = Path.GetDirectoryName(assm.Location) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(assm.Location) + ".dat";
 
 			FileVersionInfo assmInfo = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
 			Text += assmInfo.ProductVersion;
@@ -951,20 +951,20 @@ namespace Test
 
 			if (!chkCommentOnly.Checked)
 			{
-				string path = txtFolder.Text + "\\<TITLE>(<ID>).<EXT>";
+				string path = txtFolder.Text + Path.DirectorySeparatorChar + "<TITLE>(<ID>).<EXT>";
 
 				// コメントDLは全体の5%まで
 				_maxDownload = progressBar.Maximum - (int)(numComment.Value / 5);
 
 				progressBar.Value = 0;
-				_nicoApi.DownloadVideoAsync(txtVideoId.Text, path, NicoThreadType.Default, true, true, null);
+				_nicoApi.DownloadVideoAsync(_nicoApi.Locale, txtVideoId.Text, path, NicoThreadType.Default, true, true, null);
 			}
 			else
 			{
 				_maxDownload = progressBar.Maximum - (int)(numComment.Value / 5);
 
 				progressBar.Value = _maxDownload;
-				_nicoApi.AllVideoInfoAsync(txtVideoId.Text, null);
+				_nicoApi.AllVideoInfoAsync(_nicoApi.Locale, txtVideoId.Text, null);
 			}
 		}
 
@@ -980,7 +980,7 @@ namespace Test
 			_maxDownload = progressBar.Maximum - (int)(numComment.Value / 5);
 
 			progressBar.Value = _maxDownload;
-			_nicoApi.GetCommentAsync(txtVideoId.Text, _oldComment, -(int)numComment.Value, NicoThreadType.Viewed, null);
+			_nicoApi.GetCommentAsync(_nicoApi.Locale, txtVideoId.Text, _oldComment, -(int)numComment.Value, NicoThreadType.Default, null);
 		}
 
 		private void btnCancel_Click(object sender, EventArgs e)
@@ -1156,9 +1156,9 @@ namespace Test
 					propInfo.SelectedObject = _propertyInfo;
 					_videoTitle = e.Contents.FileName;
 					if (chkNicos.Checked)
-						_nicoApi.GetCommentAsync(txtVideoId.Text, DateTime.MinValue, -(int)numComment.Value, NicoThreadType.Nicos, null);
+						_nicoApi.GetCommentAsync(_nicoApi.Locale, txtVideoId.Text, DateTime.MinValue, -(int)numComment.Value, NicoThreadType.All, null);
 					else
-						_nicoApi.GetCommentAsync(txtVideoId.Text, DateTime.MinValue, -(int)numComment.Value, NicoThreadType.Viewed, null);
+						_nicoApi.GetCommentAsync(_nicoApi.Locale, txtVideoId.Text, DateTime.MinValue, -(int)numComment.Value, NicoThreadType.Default, null);
 				}
 			}
 		}
@@ -1189,9 +1189,9 @@ namespace Test
 					propInfo.SelectedObject = _propertyInfo;
 					_videoTitle = e.Contents.Title + "(" + txtVideoId.Text + ")";
 					if (chkNicos.Checked)
-						_nicoApi.GetCommentAsync(txtVideoId.Text, dateComment.Value, -(int)numComment.Value, NicoThreadType.Nicos, null);
+						_nicoApi.GetCommentAsync(_nicoApi.Locale, txtVideoId.Text, dateComment.Value, -(int)numComment.Value, NicoThreadType.All, null);
 					else
-						_nicoApi.GetCommentAsync(txtVideoId.Text, dateComment.Value, -(int)numComment.Value, NicoThreadType.Viewed, null);
+						_nicoApi.GetCommentAsync(_nicoApi.Locale, txtVideoId.Text, dateComment.Value, -(int)numComment.Value, NicoThreadType.Default, null);
 				}
 			}
 		}
@@ -1222,7 +1222,7 @@ namespace Test
 				}
 				else
 				{
-					string path = txtFolder.Text + "\\" + FileIOHelper.ReplaceInvalidFileNameChars(_videoTitle) + ".xml";
+					string path = txtFolder.Text + Path.DirectorySeparatorChar + FileIOHelper.ReplaceInvalidFileNameChars(_videoTitle) + ".xml";
 					NicoThread thread = e.Contents.Thread;
 					if (File.Exists(path))
 					{
@@ -1242,9 +1242,9 @@ namespace Test
 					});
 
 					if (chkNicos.Checked)
-						thread.SaveThreadXml(NicoThreadType.Nicos, path, new UTF8Encoding(false), line, footer);
+						thread.SaveThreadXml(NicoThreadType.All, path, new UTF8Encoding(false), line, footer);
 					else
-						thread.SaveThreadXml(NicoThreadType.Viewed, path, new UTF8Encoding(false), line, footer);
+						thread.SaveThreadXml(NicoThreadType.Default, path, new UTF8Encoding(false), line, footer);
 					_oldComment = thread.GetFirstDate(); ;
 					System.Media.SystemSounds.Beep.Play();
 					progressBar.Value = progressBar.Maximum;

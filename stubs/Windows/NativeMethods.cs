@@ -3,6 +3,7 @@
 // its work with managed calls so that the helpers run under Mono.
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
 using Microsoft.Win32.SafeHandles;
@@ -12,6 +13,12 @@ namespace Windows
 	[ComVisible(false)]
 	public static class NativeMethods
 	{
+		/// <summary>
+		/// Mono の FileStream はハンドルから作られると、そのハンドルを閉じません。
+		/// 開いたストリームはハンドルが使われなくなるまで保持し、ガベージ コレクションで閉じます。
+		/// </summary>
+		private static readonly ConditionalWeakTable<SafeFileHandle, FileStream> _openFiles = new ConditionalWeakTable<SafeFileHandle, FileStream>();
+
 		private static string StripExtendPrefix(string path)
 		{
 			return path.StartsWith(@"\\?\") ? path.Substring(4) : path;
@@ -32,9 +39,9 @@ namespace Windows
 			FileAccess access = (FileAccess)(((desiredAccess & FileAccessAPI.READ) != 0 ? 1 : 0) | ((desiredAccess & FileAccessAPI.WRITE) != 0 ? 2 : 0));
 			try
 			{
-				var stream = new FileStream(StripExtendPrefix(fileName), mode, access, (FileShare)shareMode, 4096, (FileOptions)((uint)flagsAndAttributes & 0xFC000000u));
-				// the handle outlives this stream: the caller wraps it in a FileStream of its own
-				GC.SuppressFinalize(stream);
+				// 閉じられるまで残るハンドルが後の読み書き・移動・削除を妨げないよう、共有は常に許可します
+				var stream = new FileStream(StripExtendPrefix(fileName), mode, access, FileShare.ReadWrite | FileShare.Delete, 4096, (FileOptions)((uint)flagsAndAttributes & 0xFC000000u));
+				_openFiles.Add(stream.SafeFileHandle, stream);
 				return stream.SafeFileHandle;
 			}
 			catch (Exception)

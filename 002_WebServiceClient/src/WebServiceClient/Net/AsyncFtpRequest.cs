@@ -78,7 +78,7 @@ namespace WebServiceClient.Net
 			var request = WebRequest.Create(new Uri(@"ftp://" + _ftpSession.ServerName + serverPath)) as FtpWebRequest;
 			request.Proxy = _ftpSession.WebProxy;
 			request.Timeout = _ftpSession.Timeout;
-			request.Credentials = _ftpSession.Credential;
+			request.Credentials = _ftpSession.Credential ?? new NetworkCredential("anonymous", "anonymous@");
 			request.KeepAlive = true;
 			request.EnableSsl = _ftpSession.EnableSsl;
 			request.UsePassive = _ftpSession.UsePassive;
@@ -161,7 +161,7 @@ namespace WebServiceClient.Net
 				Int32 totalReaded = 0, readed;
 				do
 				{
-					readed = reader.ReadBlock(buffer, totalReaded, BlockSize);
+					readed = reader.ReadBlock(buffer, 0, BlockSize);
 					text.Append(buffer, 0, readed);
 					totalReaded += readed;
 				} while (readed >= BlockSize);
@@ -185,7 +185,7 @@ namespace WebServiceClient.Net
 			using (Stream requestStream = (_request as FtpWebRequest).GetRequestStream())
 			{
 				if (requestStream.CanTimeout)
-					requestStream.ReadTimeout = _ftpSession.Timeout;
+					requestStream.WriteTimeout = _ftpSession.Timeout;
 				CopyStreamData(readStream, requestStream, start, length);
 			}
 		}

@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using WebServiceClient.Compression;
 using System.ComponentModel;
 
 namespace WebServiceClient.Net
