@@ -1,6 +1,7 @@
 // Stand-in for the browser's cookie store (Internet Explorer's cookies through WinINet), which these
 // machines lack. The browser's cookies live in a file in the Netscape cookie-file format that curl
-// writes with -c (path from the appSettings key "Browser.CookieFile"); no setting, no cookies.
+// writes with -c (path from the appSettings key "Browser.CookieFile", relative to the program's folder);
+// no setting, no cookies.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -14,12 +15,13 @@ namespace WebServiceClient.Net
 	[ComVisible(false)]
 	public class MSIECookie : IDisposable
 	{
+		private static readonly string _cookieFile = ConfigurationManager.AppSettings["Browser.CookieFile"];
 		private readonly string _path;
 
 		/// <param name="protectedMode">保護モードのブラウザのクッキーを使うかどうか (ファイルは 1 つなので区別しません)</param>
 		public MSIECookie(bool protectedMode)
 		{
-			_path = ConfigurationManager.AppSettings["Browser.CookieFile"];
+			_path = string.IsNullOrEmpty(_cookieFile) ? null : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _cookieFile);
 		}
 
 		/// <summary>

@@ -119,7 +119,7 @@ namespace WebServiceClient.NicoVideo {
 				if (_contents.ThreadType != NicoThreadType.None && _contents.VideoInfo.ThreadId != "") {
 					GetComment();
 				}
-				if (_contents.VideoInfo.Deleted == NicoDeletedType.None && _contents.VideoInfo.ErrorCode == "") {
+				if (_contents.VideoInfo.Deleted == NicoDeletedStatus.None && _contents.VideoInfo.ErrorCode == "") {
 					if (_contents.UseCache) {
 						DownloadCache(_contents.VideoFile);
 					}

@@ -29,17 +29,17 @@ namespace WebServiceClient.NicoVideo
 
 		GetCommentContents IGetCommentResponse.Contents { get { return _contents; } }
 
-		int IGetCommentResponse.ContentLength { get { return (int)RaiseExceptionIfNecessary(_response).ContentLength; } }
+		int IGetCommentResponse.ContentLength { get { return (int)RaiseExceptionIfNecessary<WebResponse>(_response).ContentLength; } }
 
-		WebCookieCollection IGetCommentResponse.Cookies { get { return new WebCookieCollection(RaiseExceptionIfNecessary(_response as HttpWebResponse).Cookies); } }
+		WebCookieCollection IGetCommentResponse.Cookies { get { return new WebCookieCollection(RaiseExceptionIfNecessary<HttpWebResponse>(_response).Cookies); } }
 
-		WebHeaders IGetCommentResponse.Headers { get { return new WebHeaders(RaiseExceptionIfNecessary(_response).Headers); } }
+		WebHeaders IGetCommentResponse.Headers { get { return new WebHeaders(RaiseExceptionIfNecessary<WebResponse>(_response).Headers); } }
 
-		string IGetCommentResponse.ProtocolVersion { get { return RaiseExceptionIfNecessary(_response as HttpWebResponse).ProtocolVersion.ToString(); } }
+		string IGetCommentResponse.ProtocolVersion { get { return RaiseExceptionIfNecessary<HttpWebResponse>(_response).ProtocolVersion.ToString(); } }
 
-		string IGetCommentResponse.ResponseUri { get { return RaiseExceptionIfNecessary(_response).ResponseUri.AbsoluteUri; } }
+		string IGetCommentResponse.ResponseUri { get { return RaiseExceptionIfNecessary<WebResponse>(_response).ResponseUri.AbsoluteUri; } }
 
-		int IGetCommentResponse.StatusCode { get { return (int)RaiseExceptionIfNecessary(_response as HttpWebResponse).StatusCode; } }
+		int IGetCommentResponse.StatusCode { get { return (int)RaiseExceptionIfNecessary<HttpWebResponse>(_response).StatusCode; } }
 
 		#endregion
 	}

@@ -8,3 +8,25 @@ namespace WebServiceClient.NicoVideo
     [ComVisible(false)]
     public delegate void LoginCompletedEventHandler(NicoHttpRequest sender, LoginCompletedEventArgs e);
 }
+
+namespace WebServiceClient.NicoVideo
+{
+    using System.Runtime.InteropServices;
+    using WebServiceClient.Net;
+
+    /// <summary>
+    /// ログイン処理の完了を通知するイベントのデータです。
+    /// </summary>
+    [ClassInterface(ClassInterfaceType.None)]
+    [ComDefaultInterface(typeof(ILoginCompletedEventArgs))]
+    [ComVisible(true)]
+    public class LoginCompletedEventArgs : AsyncHttpEventArgs<LoginResponse, LoginContents>, ILoginCompletedEventArgs
+    {
+        public LoginCompletedEventArgs(LoginResponse response, LoginContents contents) : base(response, contents) { }
+
+        public virtual bool LoggedIn
+        {
+            get { return _contents.LoggedIn; }
+        }
+    }
+}

@@ -8,7 +8,6 @@ using System.Net;
 using System.Web;
 using System.Xml.XPath;
 using WebServiceClient.Net;
-using WebServiceClient.Scripting;
 
 namespace WebServiceClient.NicoVideo
 {
@@ -160,6 +159,85 @@ namespace WebServiceClient.NicoVideo
 
 		protected GetAdvertisementException( SerializationInfo info, StreamingContext context )
 			: base( info, context ) { }
+
+		#endregion
+	}
+
+	#endregion
+
+	#region NicoAdvertisement
+
+	/// <summary>
+	/// 動画 1 件の広告 (ニコニ広告) 情報を表します。
+	/// </summary>
+	[TypeConverter( typeof( ExpandableObjectConverter ) )]
+	[DebuggerDisplay( "VideoId = {VideoId}, Point = {Point}, Level = {Level}" )]
+	[ClassInterface( ClassInterfaceType.None )]
+	[ComDefaultInterface( typeof( INicoAdvertisement ) )]
+	[ComVisible( true )]
+	public class NicoAdvertisement : INicoAdvertisement
+	{
+		#region Fields
+
+		protected string _videoId;
+		protected int _point;
+		protected string _catchphrase;
+		protected int _level;
+
+		#endregion
+
+		#region Constructors
+
+		/// <summary>
+		/// 新しいインスタンスを初期化します。
+		/// </summary>
+		/// <param name="videoId">動画 ID</param>
+		/// <param name="point">広告ポイント</param>
+		/// <param name="catchphrase">広告の宣伝文</param>
+		/// <param name="level">広告レベル</param>
+		public NicoAdvertisement( string videoId, int point, string catchphrase, int level )
+		{
+			_videoId = videoId ?? "";
+			_point = point;
+			_catchphrase = catchphrase ?? "";
+			_level = level;
+		}
+
+		#endregion
+
+		#region Properties
+
+		/// <summary>
+		/// 動画 ID を取得します。
+		/// </summary>
+		public string VideoId
+		{
+			get { return _videoId; }
+		}
+
+		/// <summary>
+		/// 広告ポイントを取得します。
+		/// </summary>
+		public int Point
+		{
+			get { return _point; }
+		}
+
+		/// <summary>
+		/// 広告の宣伝文を取得します。
+		/// </summary>
+		public string Catchphrase
+		{
+			get { return _catchphrase; }
+		}
+
+		/// <summary>
+		/// 広告レベルを取得します。
+		/// </summary>
+		public int Level
+		{
+			get { return _level; }
+		}
 
 		#endregion
 	}

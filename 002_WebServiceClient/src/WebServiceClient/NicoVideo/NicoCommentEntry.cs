@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Web;
 
-using WebServiceClient.NicoVideo.NicoThread;
 
 namespace WebServiceClient.NicoVideo
 {

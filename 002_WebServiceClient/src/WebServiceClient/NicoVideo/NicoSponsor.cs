@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using WebServiceClient.Xml;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.InteropServices;

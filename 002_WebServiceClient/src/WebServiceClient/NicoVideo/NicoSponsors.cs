@@ -1,9 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using WebServiceClient.Compression;
 using WebServiceClient.Net;
-using WebServiceClient.Xml;
-using WebServiceClient.Xml.Styles;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.InteropServices;

@@ -2,9 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using System.Web;
-
-using WebServiceClient.Html;
 
 namespace WebServiceClient.NicoVideo
 {
@@ -120,20 +119,18 @@ namespace WebServiceClient.NicoVideo
         /// <returns>続きがあれば <see langword="true" />、終端の検索結果ならば <see langword="false" />。</returns>
         protected Boolean SetSearchResult(String html)
         {
-            HtmlDocument doc = HtmlDocument.Create(html);
+            const RegexOptions options = RegexOptions.Singleline | RegexOptions.IgnoreCase;
 
-            // 目的のデータを探す
-            HtmlNodeCollection c1 = doc.Nodes.FindByAttributeNameValue("class", "TXT12");
-            HtmlNodeCollection c2 = c1.FindByAttributeNameValue("style", "color:#666;", false);
-            if (c2.Count > 0)
+            // 目的のデータ (class="TXT12" かつ style="color:#666;" の要素) を探す
+            Match c2 = Regex.Match(html, "<(\\w+)(?=[^>]*\\sclass=\"TXT12\")(?=[^>]*\\sstyle=\"color:#666;\")[^>]*>(.*?)</\\1>", options);
+            if (c2.Success)
             {
-                // 子要素を処理する
-                c1 = (c2[0] as HtmlElement).Nodes.FindByName("td", true);
-                for (Int32 i = 0; i < c1.Count; i++)
+                // 子要素 (<td><a>キーワード</a> (登録数)</td>) を処理する
+                foreach (Match c1 in Regex.Matches(c2.Groups[2].Value, "<td[^>]*>\\s*<a[^>]*>(.*?)</a>([^<]*)", options))
                 {
                     // キーワードと登録数を取得する
-                    String word = HttpUtility.HtmlDecode(c1[i].FirstChild.FirstChild.HTML);
-                    Int32 count = Int32.Parse(c1[i].FirstChild.Next.HTML.Split(new Char[] { ' ', '(', ')' }, StringSplitOptions.RemoveEmptyEntries)[0]);
+                    String word = HttpUtility.HtmlDecode(c1.Groups[1].Value);
+                    Int32 count = Int32.Parse(c1.Groups[2].Value.Split(new Char[] { ' ', '(', ')' }, StringSplitOptions.RemoveEmptyEntries)[0]);
 
                     // 追加する
                     if (!_tags.ContainsKey(word))
@@ -144,7 +141,7 @@ namespace WebServiceClient.NicoVideo
             }
 
             // 次ページのリンクが存在するかどうかを返す
-            return (doc.Nodes.FindByAttributeNameValue("class", "nextpage").Count > 0);
+            return Regex.IsMatch(html, "<[^>]*\\sclass=\"nextpage\"", options);
         }
     }
 }

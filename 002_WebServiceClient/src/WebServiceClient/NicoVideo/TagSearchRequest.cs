@@ -5,7 +5,6 @@ using System.Net;
 using System.Runtime.InteropServices;
 using System.Web;
 
-using WebServiceClient.Html;
 using WebServiceClient.Net;
 
 namespace WebServiceClient.NicoVideo
