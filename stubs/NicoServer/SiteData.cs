@@ -1,4 +1,4 @@
-// Stand-in for the niconico site (ニコニコ動画) for local runs and tests: the site's data (accounts, videos, comment threads) read from the data folder.
+// Stand-in for the niconico site (ニコニコ動画) for local runs and tests: the site's data (accounts, videos, comment threads, sponsors) read from the data folder.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -37,6 +37,7 @@ namespace NicoServer
 		public string Category;
 		public bool Economy;	// 一般会員には low ファイル
 		public int Deleted;	// 0 公開, 1 投稿者, 2 運営, 3 権利者
+		public string CommunityId;	// コミュニティ動画ならコミュニティ ID、なければ ""
 		public List<KeyValuePair<string, bool>> Tags = new List<KeyValuePair<string, bool>>();	// タグ, ロック
 	}
 
@@ -54,7 +55,18 @@ namespace NicoServer
 		public string Text;
 	}
 
-	/// <summary> data フォルダの中身。読み込んだあとは変わりません。 </summary>
+	/// <summary> ニコニ広告の提供 (sponsors.tsv の 1 行) </summary>
+	public class Sponsor
+	{
+		public string VideoId;
+		public string Contact;	// 提供者名
+		public int Sum;	// ポイント合計
+		public int Count;	// 件数
+		public string CampaignName;	// 宣伝文
+		public DateTimeOffset Timestamp;	// 日本時間
+	}
+
+	/// <summary> data フォルダの中身。投稿されたコメントがスレッドに加わるほかは、読み込んだあとは変わりません (ファイルには書きません)。 </summary>
 	public class SiteData
 	{
 		public static readonly TimeSpan Jst = TimeSpan.FromHours(9);
@@ -64,6 +76,7 @@ namespace NicoServer
 		public readonly Dictionary<string, Video> Videos = new Dictionary<string, Video>();
 		/// <summary> スレッド ID → 動画 </summary>
 		public readonly Dictionary<string, Video> Threads = new Dictionary<string, Video>();
+		public readonly List<Sponsor> Sponsors = new List<Sponsor>();
 		readonly Dictionary<string, List<Chat>> _chats = new Dictionary<string, List<Chat>>();
 
 		public SiteData(string folder)
@@ -71,6 +84,7 @@ namespace NicoServer
 			Folder = Path.GetFullPath(folder);
 			LoadAccounts(Path.Combine(Folder, "accounts.tsv"));
 			LoadVideos(Path.Combine(Folder, "videos.xml"));
+			LoadSponsors(Path.Combine(Folder, "sponsors.tsv"));
 		}
 
 		public Account FindAccount(string mail, string password)
@@ -102,6 +116,22 @@ namespace NicoServer
 					_chats[key] = list;
 				}
 				return list;
+			}
+		}
+
+		/// <summary>
+		/// スレッドにコメントを 1 件加えます。番号は最後のコメントの次です。
+		/// 読み取り中のリストは変えず、新しいリストに差し替えます。
+		/// </summary>
+		public Chat AddChat(string threadId, Chat chat)
+		{
+			lock (_chats)
+			{
+				var list = new List<Chat>(GetChats(threadId, false));
+				chat.No = list.Count > 0 ? list[list.Count - 1].No + 1 : 1;
+				list.Add(chat);
+				_chats[threadId] = list;
+				return chat;
 			}
 		}
 
@@ -151,6 +181,7 @@ namespace NicoServer
 					Category = e.GetAttribute("category"),
 					Economy = e.GetAttribute("economy") == "1",
 					Deleted = e.HasAttribute("deleted") ? int.Parse(e.GetAttribute("deleted")) : 0,
+					CommunityId = e.GetAttribute("community"),
 					Title = e["title"]?.InnerText ?? "",
 					Description = e["description"]?.InnerText ?? "",
 				};
@@ -160,6 +191,24 @@ namespace NicoServer
 				foreach (string tid in new[] { v.ThreadId, v.OptionalThreadId, v.NicosThreadId })
 					if (tid != "")
 						Threads[tid] = v;
+			}
+		}
+
+		void LoadSponsors(string path)
+		{
+			if (!File.Exists(path))
+				return;
+			foreach (string[] f in ReadTsv(path))
+			{
+				Sponsors.Add(new Sponsor
+				{
+					VideoId = f[0],
+					Contact = f[1],
+					Sum = int.Parse(f[2]),
+					Count = int.Parse(f[3]),
+					CampaignName = f[4],
+					Timestamp = new DateTimeOffset(DateTime.ParseExact(f[5], "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), Jst),
+				});
 			}
 		}
 

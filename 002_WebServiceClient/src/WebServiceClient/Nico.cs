@@ -321,7 +321,7 @@ namespace NicoVideo {
         /// <param name="sender">動画情報を取得するために必要な情報を含む<see cref="System.Net.WebRequest" />オブジェクト。</param>
         /// <param name="e">処理に成功した場合は、オプション引数、処理が中止された場合は True、および処理が完了した場合は成功を示す True、ｴﾗｰが発生した場合は例外。</param>
         [DispId(0x60020010), Description("GetSponsor / GetSponsorAsync の完了または中止を通知します。")]
-        void GetSponsorCompletedDelegate(NicoHttpRequest sender, GetSponsorCompletedEventArgs e);
+        void GetSponsorCompleted(NicoHttpRequest sender, GetSponsorCompletedEventArgs e);
 
         /// <summary>
         /// 指定の DownloadVideoAsync メソッド呼び出しで、ダウンロードが開始した時に発生します。
@@ -372,7 +372,7 @@ namespace NicoVideo {
         /// <param name="sender">タグを検索するために必要な情報を含む<see cref="System.Net.WebRequest" />オブジェクト。</param>
         /// <param name="e">処理の進捗情報。</param>
         [DispId(0x60020017), Description("TagSearch / TagSearchAsync の実行中に一定間隔で発生します。")]
-        void TagSearchProgressDelegate(NicoHttpRequest sender, TagSearchProgressEventArgs e);
+        void TagSearchProgress(NicoHttpRequest sender, TagSearchProgressEventArgs e);
 
         /// <summary>
         /// 指定の TagSearchAsync メソッド呼び出しが完了したときに発生します。

@@ -269,6 +269,12 @@ namespace WebServiceClient.NicoVideo
 				_userInfo.LoggedIn = nico.UserInfo.LoggedIn;
 				_userInfo.UserId = nico.UserInfo.UserId;
 				_userInfo.IsPremiun = nico.UserInfo.IsPremiun;
+				if (nico is LoginRequest)
+				{
+					// 再ログイン (Relogin) に使います
+					_userInfo.MailAddress = nico.UserInfo.MailAddress;
+					_userInfo.Password = nico.UserInfo.Password;
+				}
 			}
 			base.OnAsyncCompleted(request, response, args);
 		}

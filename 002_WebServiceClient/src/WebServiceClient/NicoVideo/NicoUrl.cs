@@ -11,7 +11,7 @@ namespace WebServiceClient.NicoVideo
 	/// </summary>
 	[ComVisible(false)]
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public class NicoUrl
+	public partial class NicoUrl
 	{
 		private static readonly string _baseAddress = ReadBaseAddress();
 		private LocaleCode _locale;

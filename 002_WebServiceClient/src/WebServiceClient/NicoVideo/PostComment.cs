@@ -40,7 +40,7 @@ namespace WebServiceClient.NicoVideo
 
 		internal void SetParam(string videoId, bool isCommunity, string threadId, string server, int position, bool anonymous, string command, string comment)
 		{
-			if( position <= 0 ) throw new ArgumentSmallOfSizeException(new StackFrame().GetMethod().GetParameters()[3].Name);
+			if( position <= 0 ) throw new ArgumentSmallOfSizeException(new StackFrame().GetMethod().GetParameters()[4].Name);
 
 			_contents = new InternalContents(videoId, isCommunity, threadId, server, position, anonymous, command, comment);
 		}

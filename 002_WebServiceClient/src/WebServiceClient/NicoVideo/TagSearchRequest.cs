@@ -198,7 +198,7 @@ namespace WebServiceClient.NicoVideo
                     HttpGetResponse(url, _userInfo.Url.TagSearchReferer);
 
                     // 応答結果から検索を行う
-                    _contents.SetSearchResult(GetResponseText().ToString());
+                    Boolean next = _contents.SetSearchResult(GetResponseText().ToString());
 
                     // 進行中に応答を生成し情報を付加してイベントを発生させる
                     if (offset < tags.Count)
@@ -211,6 +211,12 @@ namespace WebServiceClient.NicoVideo
                         ProgressInvoke(_invoker, TagSearchProgress, this, eventargs);
 
                         offset = tags.Count;
+                    }
+
+                    // 次のページがなければ終了する
+                    if (!next)
+                    {
+                        break;
                     }
                 }
 

@@ -1,0 +1,10 @@
+namespace WebServiceClient.NicoVideo
+{
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// 提供情報取得処理の処理完了を通知するイベントに関するデータを定義します。
+    /// </summary>
+    [ComVisible(false)]
+    public delegate void GetSponsorCompletedEventHandler(NicoHttpRequest sender, GetSponsorCompletedEventArgs e);
+}
