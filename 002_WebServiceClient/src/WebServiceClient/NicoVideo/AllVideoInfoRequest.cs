@@ -92,14 +92,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new AllVideoInfoCompletedEventArgs(new AllVideoInfoResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					AllVideoInfoCompletedEventHandler callback = _allVideoInfoCompleted;
-					if (callback != null)
-					{
-						if (_invoker != null && _invoker.InvokeRequired)
-							_invoker.Invoke((InvokeDelegate)(() => callback(this, e)), null);
-						else
-							callback(this, e);
-					}
+					CompletedInvoke(_allVideoInfoCompleted, e);
 					_allVideoInfoCompleted = null;
 				}
 				return;

@@ -81,14 +81,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new GetRelationCompletedEventArgs(new GetRelationResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					GetRelationCompletedEventHandler callback = _getRelationCompleted;
-					if (callback != null)
-					{
-						if (_invoker != null && _invoker.InvokeRequired)
-							_invoker.Invoke((InvokeDelegate)(() => callback(this, e)), null);
-						else
-							callback(this, e);
-					}
+					CompletedInvoke(_getRelationCompleted, e);
 					_getRelationCompleted = null;
 				}
 				return;

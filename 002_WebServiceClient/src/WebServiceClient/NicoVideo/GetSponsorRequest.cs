@@ -82,14 +82,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new GetSponsorCompletedEventArgs(new GetSponsorResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					GetSponsorCompletedEventHandler callback = _getSponsorCompleted;
-					if (callback != null)
-					{
-						if (_invoker != null && _invoker.InvokeRequired)
-							_invoker.Invoke((InvokeDelegate)(() => callback(this, e)), null);
-						else
-							callback(this, e);
-					}
+					CompletedInvoke(_getSponsorCompleted, e);
 					_getSponsorCompleted = null;
 				}
 				return;

@@ -72,14 +72,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new LoginCompletedEventArgs(new LoginResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					LoginCompletedEventHandler callback = _loginCompleted;
-					if (callback != null)
-					{
-						if (_invoker != null && _invoker.InvokeRequired)
-							_invoker.Invoke((InvokeDelegate)(() => callback(this, e)), null);
-						else
-							callback(this, e);
-					}
+					CompletedInvoke(_loginCompleted, e);
 					_loginCompleted = null;
 				}
 				return;

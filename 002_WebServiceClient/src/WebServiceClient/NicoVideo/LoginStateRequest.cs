@@ -60,14 +60,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new LoginStateCompletedEventArgs(new LoginStateResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					LoginStateCompletedEventHandler callback = _loginStateCompleted;
-					if (callback != null)
-					{
-						if (_invoker != null && _invoker.InvokeRequired)
-							_invoker.Invoke((InvokeDelegate)(() => callback(this, e)), null);
-						else
-							callback(this, e);
-					}
+					CompletedInvoke(_loginStateCompleted, e);
 					_loginStateCompleted = null;
 				}
 				return;

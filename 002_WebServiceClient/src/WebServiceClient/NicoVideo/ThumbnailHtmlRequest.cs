@@ -67,14 +67,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new ThumbnailHtmlCompletedEventArgs(new ThumbnailHtmlResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					ThumbnailHtmlCompletedEventHandler callback = _thumbnailHtmlCompleted;
-					if (callback != null)
-					{
-						if (_invoker != null && _invoker.InvokeRequired)
-							_invoker.Invoke((InvokeDelegate)(() => callback(this, e)), null);
-						else
-							callback(this, e);
-					}
+					CompletedInvoke(_thumbnailHtmlCompleted, e);
 					_thumbnailHtmlCompleted = null;
 				}
 				return;

@@ -75,14 +75,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new ThumbnailInfoCompletedEventArgs(new ThumbnailInfoResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					ThumbnailInfoCompletedEventHandler callback = _thumbnailInfoCompleted;
-					if (callback != null)
-					{
-						if (_invoker != null && _invoker.InvokeRequired)
-							_invoker.Invoke((InvokeDelegate)(() => callback(this, e)), null);
-						else
-							callback(this, e);
-					}
+					CompletedInvoke(_thumbnailInfoCompleted, e);
 					_thumbnailInfoCompleted = null;
 				}
 				return;

@@ -80,14 +80,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new VideoInfoCompletedEventArgs(new VideoInfoResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					VideoInfoCompletedEventHandler callback = _videoInfoCompleted;
-					if (callback != null)
-					{
-						if (_invoker != null && _invoker.InvokeRequired)
-							_invoker.Invoke((InvokeDelegate)(() => callback(this, e)), null);
-						else
-							callback(this, e);
-					}
+					CompletedInvoke(_videoInfoCompleted, e);
 					_videoInfoCompleted = null;
 				}
 				return;

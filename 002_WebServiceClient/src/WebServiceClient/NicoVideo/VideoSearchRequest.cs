@@ -138,14 +138,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new VideoSearchCompletedEventArgs(new VideoSearchResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					VideoSearchCompletedEventHandler callback = _videoSearchCompleted;
-					if (callback != null)
-					{
-						if (_invoker != null && _invoker.InvokeRequired)
-							_invoker.Invoke((InvokeDelegate)(() => callback(this, e)), null);
-						else
-							callback(this, e);
-					}
+					CompletedInvoke(_videoSearchCompleted, e);
 					_videoSearchProgress = null;
 					_videoSearchCompleted = null;
 				}

@@ -70,14 +70,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new WatchInfoCompletedEventArgs(new WatchInfoResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					WatchInfoCompletedEventHandler callback = _watchInfoCompleted;
-					if (callback != null)
-					{
-						if (_invoker != null && _invoker.InvokeRequired)
-							_invoker.Invoke((InvokeDelegate)(() => callback(this, e)), null);
-						else
-							callback(this, e);
-					}
+					CompletedInvoke(_watchInfoCompleted, e);
 					_watchInfoCompleted = null;
 				}
 				return;
