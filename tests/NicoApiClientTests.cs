@@ -80,8 +80,8 @@ namespace Tests
 			_nicoApi.LoginStateAsync(null);
 			Assert.True(completed.WaitOne(20000));
 			File.Delete(cookieFile);
-			Assert.True(state.Contents.LoggedIn);
-			Assert.True(_nicoApi.LoggedIn);
+			Assert.True(state.Contents.LoggedIn, "browser login");
+			Assert.True(_nicoApi.LoggedIn, "client login");
 			Assert.Equal("1000002", _nicoApi.UserId);
 		}
 

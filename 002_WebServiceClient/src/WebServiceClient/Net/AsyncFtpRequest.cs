@@ -157,14 +157,8 @@ namespace WebServiceClient.Net
 			{
 				if (responseStream.CanTimeout)
 					responseStream.ReadTimeout = _ftpSession.Timeout;
-				Char[] buffer = new Char[BlockSize];
-				Int32 totalReaded = 0, readed;
-				do
-				{
-					readed = reader.ReadBlock(buffer, 0, BlockSize);
-					text.Append(buffer, 0, readed);
-					totalReaded += readed;
-				} while (readed >= BlockSize);
+				// Mono の FTP データ ストリームは終端の後に読むと例外になるため、終端まで一度に読み取ります
+				text.Append(reader.ReadToEnd());
 			}
 			return text;
 		}

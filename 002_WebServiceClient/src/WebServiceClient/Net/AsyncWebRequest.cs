@@ -4,7 +4,9 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Threading;
 
@@ -323,6 +325,30 @@ namespace WebServiceClient.Net
 		#endregion
 
 		#region 通知
+		/// <summary>
+		/// 要求のイベント (sender, e) を、呼び出し元 (Invoker) のスレッドで発生させます。
+		/// </summary>
+		/// <param name="callback">イベントのハンドラー</param>
+		/// <param name="args">イベントのデータ</param>
+		protected void EventInvoke(Delegate callback, EventArgs args)
+		{
+			if (callback == null)
+				return;
+			if (_invoker != null && _invoker.InvokeRequired)
+			{
+				_invoker.Invoke(callback, new object[] { this, args });
+				return;
+			}
+			try
+			{
+				callback.DynamicInvoke(this, args);
+			}
+			catch (TargetInvocationException ex)
+			{
+				ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+			}
+		}
+
 		/// <summary>
 		/// 同じタスクの中で次の要求を実行する前に、待機時間だけ待ちます。
 		/// </summary>

@@ -92,41 +92,18 @@ namespace WebServiceClient.Net
         #region 通知
         protected override void OnDownloadBegin()
         {
-            var args = new HttpDownloadFileBeginEventArgs(new HttpDownloadFileResponse(this, _response, _contents), _contents);
-            if (_downloadFileBegin != null)
-            {
-                if (_invoker != null && _invoker.InvokeRequired)
-                    _invoker.Invoke((InvokeDelegate)(() => _downloadFileBegin(this, args)), null);
-                else
-                    _downloadFileBegin(this, args);
-            }
+            EventInvoke(_downloadFileBegin, new HttpDownloadFileBeginEventArgs(new HttpDownloadFileResponse(this, _response, _contents), _contents));
             _downloadFileBegin = null;
         }
 
         protected override void OnDownloadProgress()
         {
-            var callback = _downloadFileProgress;
-            var args = new HttpDownloadFileProgressEventArgs(new HttpDownloadFileResponse(this, _response, _contents), _contents);
-            if (callback != null)
-            {
-                if (_invoker != null && _invoker.InvokeRequired)
-                    _invoker.Invoke((InvokeDelegate)(() => callback(this, args)), null);
-                else
-                    callback(this, args);
-            }
+            EventInvoke(_downloadFileProgress, new HttpDownloadFileProgressEventArgs(new HttpDownloadFileResponse(this, _response, _contents), _contents));
         }
 
         protected override void OnDownloadCompleted()
         {
-            var callback = _downloadFileCompleted;
-            var args = new HttpDownloadFileCompletedEventArgs(new HttpDownloadFileResponse(this, _response, _contents), _contents);
-            if (callback != null)
-            {
-                if (_invoker != null && _invoker.InvokeRequired)
-                    _invoker.Invoke((InvokeDelegate)(() => callback(this, args)), null);
-                else
-                    callback(this, args);
-            }
+            EventInvoke(_downloadFileCompleted, new HttpDownloadFileCompletedEventArgs(new HttpDownloadFileResponse(this, _response, _contents), _contents));
             _downloadFileProgress = null;
             _downloadFileCompleted = null;
         }

@@ -148,20 +148,20 @@ namespace WebServiceClient.Net
         protected virtual void OnDownloadBegin()
         {
             var args = new HttpDownloadStreamBeginEventArgs(new HttpDownloadStreamResponse(this, _response, _contents), _contents);
-            Invoke(_invoker, _downloadStreamBegin, this, args);
+            EventInvoke(_downloadStreamBegin, args);
             _downloadStreamBegin = null;
         }
 
         protected virtual void OnDownloadProgress()
         {
             var args = new HttpDownloadStreamProgressEventArgs(new HttpDownloadStreamResponse(this, _response, _contents), _contents);
-            Invoke(_invoker, _downloadStreamProgress, this, args);
+            EventInvoke(_downloadStreamProgress, args);
         }
 
         protected virtual void OnDownloadCompleted()
         {
             var args = new HttpDownloadStreamCompletedEventArgs(new HttpDownloadStreamResponse(this, _response, _contents), _contents);
-            Invoke(_invoker, _downloadStreamCompleted, this, args);
+            EventInvoke(_downloadStreamCompleted, args);
             _downloadStreamProgress = null;
             _downloadStreamCompleted = null;
         }
@@ -192,39 +192,6 @@ namespace WebServiceClient.Net
                 return;
             }
             base.OnAsyncCompleted(request, response, args);
-        }
-
-        protected static void Invoke(ISynchronizeInvoke invoker, HttpDownloadStreamBeginEventHandler callback, AsyncHttpRequest sender, HttpDownloadStreamBeginEventArgs args)
-        {
-            if (callback != null)
-            {
-                if (invoker != null && invoker.InvokeRequired)
-                    invoker.Invoke((InvokeDelegate)(() => callback(sender, args)), null);
-                else
-                    callback(sender, args);
-            }
-        }
-
-        protected static void Invoke(ISynchronizeInvoke invoker, HttpDownloadStreamProgressEventHandler callback, AsyncHttpRequest sender, HttpDownloadStreamProgressEventArgs args)
-        {
-            if (callback != null)
-            {
-                if (invoker != null && invoker.InvokeRequired)
-                    invoker.Invoke((InvokeDelegate)(() => callback(sender, args)), null);
-                else
-                    callback(sender, args);
-            }
-        }
-
-        protected static void Invoke(ISynchronizeInvoke invoker, HttpDownloadStreamCompletedEventHandler callback, AsyncHttpRequest sender, HttpDownloadStreamCompletedEventArgs args)
-        {
-            if (callback != null)
-            {
-                if (invoker != null && invoker.InvokeRequired)
-                    invoker.Invoke((InvokeDelegate)(() => callback(sender, args)), null);
-                else
-                    callback(sender, args);
-            }
         }
         #endregion
 

@@ -92,7 +92,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new AllVideoInfoCompletedEventArgs(new AllVideoInfoResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					CompletedInvoke(_allVideoInfoCompleted, e);
+					EventInvoke(_allVideoInfoCompleted, e);
 					_allVideoInfoCompleted = null;
 				}
 				return;

@@ -81,7 +81,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new GetRelationCompletedEventArgs(new GetRelationResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					CompletedInvoke(_getRelationCompleted, e);
+					EventInvoke(_getRelationCompleted, e);
 					_getRelationCompleted = null;
 				}
 				return;

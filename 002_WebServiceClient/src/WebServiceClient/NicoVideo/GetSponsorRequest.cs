@@ -82,7 +82,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new GetSponsorCompletedEventArgs(new GetSponsorResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					CompletedInvoke(_getSponsorCompleted, e);
+					EventInvoke(_getSponsorCompleted, e);
 					_getSponsorCompleted = null;
 				}
 				return;

@@ -72,7 +72,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new LoginCompletedEventArgs(new LoginResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					CompletedInvoke(_loginCompleted, e);
+					EventInvoke(_loginCompleted, e);
 					_loginCompleted = null;
 				}
 				return;

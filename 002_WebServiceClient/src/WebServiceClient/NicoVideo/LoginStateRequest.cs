@@ -60,7 +60,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new LoginStateCompletedEventArgs(new LoginStateResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					CompletedInvoke(_loginStateCompleted, e);
+					EventInvoke(_loginStateCompleted, e);
 					_loginStateCompleted = null;
 				}
 				return;

@@ -1,8 +1,5 @@
-using System;
 using System.ComponentModel;
 using System.Diagnostics;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using WebServiceClient.Net;
 
@@ -38,30 +35,6 @@ namespace WebServiceClient.NicoVideo
 		public NicoSessionInfo UserInfo
 		{
 			get { return _userInfo; }
-		}
-
-		/// <summary>
-		/// 完了イベントを、呼び出し元 (Invoker) のスレッドで発生させます。
-		/// </summary>
-		/// <param name="callback">完了イベントのハンドラー (sender, e)</param>
-		/// <param name="args">イベントのデータ</param>
-		protected void CompletedInvoke(Delegate callback, EventArgs args)
-		{
-			if (callback == null)
-				return;
-			if (_invoker != null && _invoker.InvokeRequired)
-			{
-				_invoker.Invoke(callback, new object[] { this, args });
-				return;
-			}
-			try
-			{
-				callback.DynamicInvoke(this, args);
-			}
-			catch (TargetInvocationException ex)
-			{
-				ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
-			}
 		}
 
 		protected override void HttpGetResponse(string url, string referer, string param, long start, long length)

@@ -67,7 +67,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new ThumbnailHtmlCompletedEventArgs(new ThumbnailHtmlResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					CompletedInvoke(_thumbnailHtmlCompleted, e);
+					EventInvoke(_thumbnailHtmlCompleted, e);
 					_thumbnailHtmlCompleted = null;
 				}
 				return;

@@ -75,7 +75,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new ThumbnailInfoCompletedEventArgs(new ThumbnailInfoResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					CompletedInvoke(_thumbnailInfoCompleted, e);
+					EventInvoke(_thumbnailInfoCompleted, e);
 					_thumbnailInfoCompleted = null;
 				}
 				return;

@@ -80,7 +80,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new VideoInfoCompletedEventArgs(new VideoInfoResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					CompletedInvoke(_videoInfoCompleted, e);
+					EventInvoke(_videoInfoCompleted, e);
 					_videoInfoCompleted = null;
 				}
 				return;

@@ -138,7 +138,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new VideoSearchCompletedEventArgs(new VideoSearchResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					CompletedInvoke(_videoSearchCompleted, e);
+					EventInvoke(_videoSearchCompleted, e);
 					_videoSearchProgress = null;
 					_videoSearchCompleted = null;
 				}

@@ -70,7 +70,7 @@ namespace WebServiceClient.NicoVideo
 					CloseResponse();
 					var e = new WatchInfoCompletedEventArgs(new WatchInfoResponse(this, _response, _contents), _contents);
 					base.OnAsyncCompleted(request, _response, e);
-					CompletedInvoke(_watchInfoCompleted, e);
+					EventInvoke(_watchInfoCompleted, e);
 					_watchInfoCompleted = null;
 				}
 				return;
