@@ -2,6 +2,9 @@ using WebServiceClient;
 using WebServiceClient.Net;
 using WebServiceClient.NicoVideo;
 
+// Mono はモジュール初期化子の間も他のスレッドのテストを止めないため、テスト クラスを並列に実行しません。
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace System.Runtime.CompilerServices
 {
 	[AttributeUsage(AttributeTargets.Method, Inherited = false)]
