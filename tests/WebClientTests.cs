@@ -181,14 +181,16 @@ namespace Tests
 		public void MaxExecutionQueuesTheTasks()
 		{
 			_client.MaxExecution = 1;
-			_client.SetTypeExecution(1, 1);
-			var done = new CountdownEvent(3);
-			_client.HttpDownloadTextCompleted += (s, e) => done.Signal();
-			for (int i = 0; i < 3; i++)
-				_client.TextAsync(_server.Url("/text"));
-			Assert.Equal(3, _client.Requests);
+			var done = new CountdownEvent(5);
+			var order = new List<int>();
+			var queued = new List<int>();
+			_client.HttpDownloadTextCompleted += (s, e) => { lock (order) order.Add(e.Response.TaskId); done.Signal(); };
+			for (int i = 0; i < 5; i++)
+				queued.Add(_client.TextAsync(_server.Url("/text")));
+			Assert.Equal(5, _client.Requests);
 			Assert.True(done.Wait(10000));
 			Assert.Equal(1, _server.MaxRunning);
+			Assert.Equal(queued, order);
 		}
 	}
 }

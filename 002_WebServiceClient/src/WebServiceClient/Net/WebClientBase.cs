@@ -744,14 +744,14 @@ namespace WebServiceClient.Net
                 if (_execRequest < _maxExecution &&
                     _execTypeRequest[request.TypeId] < _maxTypeRequest[request.TypeId])
                 {
-                    for (i = 0; i < _waitRequests.Count; i++)
+                    for (i = 0; i < _waitRequests.Count && _execRequest < _maxExecution; i++)
                     {
                         waitRequest = _waitRequests[i];
                         if (_execTypeRequest[waitRequest.TypeId] < _maxTypeRequest[waitRequest.TypeId])
                         {
                             _execRequest++;
                             _execTypeRequest[waitRequest.TypeId]++;
-                            _waitRequests.RemoveAt(i);
+                            _waitRequests.RemoveAt(i--);
                             waitRequest.BeginGetResponse();
                         }
                     }
@@ -773,14 +773,14 @@ namespace WebServiceClient.Net
                 _execTypeRequest[request.TypeId]--;
                 if (_waitRequests.Count > 0)
                 {
-                    for (i = 0; i < _waitRequests.Count; i++)
+                    for (i = 0; i < _waitRequests.Count && _execRequest < _maxExecution; i++)
                     {
                         reqeust = _waitRequests[i];
                         if (_execTypeRequest[reqeust.TypeId] < _maxTypeRequest[reqeust.TypeId])
                         {
                             _execRequest++;
                             _execTypeRequest[reqeust.TypeId]++;
-                            _waitRequests.RemoveAt(i);
+                            _waitRequests.RemoveAt(i--);
                             reqeust.BeginGetResponse();
                         }
                     }
