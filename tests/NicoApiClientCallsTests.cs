@@ -116,6 +116,7 @@ namespace Tests
 			var watch = _nicoApi.WatchInfo(_nicoApi.Locale, "sm13", null);
 			Assert.Equal(_data.FindVideo("sm13").Title, watch.Contents.Title);
 			Assert.True(watch.Contents.IsCommunityVideo);
+			Assert.Equal(_data.FindVideo("sm13").Posted.LocalDateTime, watch.Contents.FirstRetrieve);
 
 			var async = Wait<WatchInfoCompletedEventArgs>(done =>
 			{

@@ -155,7 +155,7 @@ namespace WebServiceClient.NicoVideo
 			get
 			{
 				DateTime value;
-				return DateTime.TryParseExact(Text("postedAt"), "yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out value) ? value : DateTime.MinValue;
+				return DateTime.TryParseExact(Text("postedAt") + "+09:00", "yyyy/MM/dd HH:mm:sszzz", CultureInfo.InvariantCulture, DateTimeStyles.None, out value) ? value : DateTime.MinValue;
 			}
 		}
 		public string Category { get { return Text("category"); } }
