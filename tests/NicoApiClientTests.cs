@@ -173,6 +173,11 @@ namespace Tests
 			NicoThread merged = asOf.Contents.Thread;
 			merged.Merge(older.Contents.Thread);
 			Assert.True(merged.CommentCount > 50);
+
+			// ニコスクリプトのスレッドだけ
+			var script = _nicoApi.GetComment(_nicoApi.Locale, "sm10", DateTime.MinValue, -1000, NicoThreadType.NicoScript, null);
+			Assert.Null(script.Error);
+			Assert.True(script.Contents.Thread.NicoScriptCount > 0);
 		}
 
 		[Fact]

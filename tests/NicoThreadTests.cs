@@ -69,6 +69,12 @@ namespace Tests
 			Assert.Equal(3, fresh.CommentCount);
 			Assert.Equal(0, fresh.Merge(older));
 			Assert.Equal(3, fresh.CommentCount);
+
+			// 空のスレッドへの自動の結合は、結合データの動画に合わせます
+			var empty = new NicoThreadEntry(NicoThreadType.Comment);
+			Assert.Equal(2, empty.Merge(older.CommentThread));
+			Assert.Equal("sm9", empty.VideoId);
+			Assert.Equal(new[] { 1, 2 }, empty.Comments.Values.Select(c => c.No).OrderBy(n => n).ToArray());
 		}
 
 		[Fact]

@@ -120,6 +120,10 @@ namespace Tests
 			Assert.IsType<HttpDownloadTextException>(response.Error);
 			var web = Assert.IsType<System.Net.WebException>(response.Error.InnerException);
 			Assert.Equal(System.Net.HttpStatusCode.NotFound, ((System.Net.HttpWebResponse)web.Response).StatusCode);
+			WebServiceClient.ExceptionInfo info = ((IHttpDownloadTextResponse)response).Error;
+			while (info.InnerException != null)
+				info = info.InnerException;
+			Assert.Contains("404", info.Message);
 		}
 
 		[Fact]

@@ -16,7 +16,7 @@ namespace WebServiceClient
 		/// <summary>この例外に関連するヘルプファイルへのリンクを取得します。</summary>
 		public string HelpLink { get { return _exception.HelpLink; } }
 		/// <summary>現在の例外の原因である例外を取得します。</summary>
-		public ExceptionInfo InnerException { get { return new ExceptionInfo(_exception.InnerException); } }
+		public ExceptionInfo InnerException { get { return _exception.InnerException != null ? new ExceptionInfo(_exception.InnerException) : null; } }
 		/// <summary>現在の例外を説明するメッセージを取得します。</summary>
 		public string Message { get { return _exception.Message; } }
 		/// <summary>エラーの原因となったアプリケーションまたはオブジェクトの名前を取得します。</summary>

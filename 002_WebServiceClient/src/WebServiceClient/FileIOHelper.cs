@@ -15,7 +15,7 @@ namespace WebServiceClient
         }
         public static string GetTempFileName(string directory, string prefix)
         {
-            StringBuilder fileName = new StringBuilder();
+            StringBuilder fileName = new StringBuilder(260);
             if (NativeMethods.GetTempFileName(directory, prefix, 0, fileName) == 0)
             {
                 throw new Win32Exception(System.Runtime.InteropServices.Marshal.GetLastWin32Error());
@@ -171,21 +171,29 @@ namespace WebServiceClient
                 ApiHelper.EnumConvert(mode),
                 ApiHelper.EnumConvert(options),
                 IntPtr.Zero);
+            if (handle.IsInvalid)
+            {
+                throw new IOException(WinError.ToString(System.Runtime.InteropServices.Marshal.GetLastWin32Error()));
+            }
             FileStream fileStream = null;
+            bool isAsync = (options & FileOptions.Asynchronous) != 0;
             if (bufferSize > 0)
             {
-                fileStream = new FileStream(handle, access, bufferSize);
+                fileStream = new FileStream(handle, access, bufferSize, isAsync);
             }
             else
             {
-                fileStream = new FileStream(handle, access);
+                fileStream = isAsync ? new FileStream(handle, access, 4096, true) : new FileStream(handle, access);
             }
             return fileStream;
         }
 
         public static void DeleteNtfsStream(string path)
         {
-            NativeMethods.DeleteFile(@"\\?\" + path);
+            if (!NativeMethods.DeleteFile(@"\\?\" + path))
+            {
+                throw new IOException(WinError.ToString(System.Runtime.InteropServices.Marshal.GetLastWin32Error()));
+            }
         }
     }
 }

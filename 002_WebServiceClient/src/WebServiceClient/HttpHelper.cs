@@ -23,7 +23,7 @@ namespace WebServiceClient
                     v.Append("&");
                 }
 
-                v.Append(kvp.Key + "=" + HttpUtility.UrlEncode(kvp.Value, encoding));
+                v.Append(HttpUtility.UrlEncode(kvp.Key, encoding) + "=" + HttpUtility.UrlEncode(kvp.Value, encoding));
             }
 
             return v.ToString();
@@ -47,10 +47,10 @@ namespace WebServiceClient
                 string[] vv = v.Split(new[] { '=' }, 2);
                 if (vv.Length < 2)
                 {
-                    d.Add(HttpUtility.UrlDecode(vv[0], encoding), "");
+                    d[HttpUtility.UrlDecode(vv[0], encoding)] = "";
                     continue;
                 }
-                d.Add(HttpUtility.UrlDecode(vv[0], encoding), HttpUtility.UrlDecode(vv[1], encoding));
+                d[HttpUtility.UrlDecode(vv[0], encoding)] = HttpUtility.UrlDecode(vv[1], encoding);
             }
             return d;
         }

@@ -26,10 +26,10 @@ namespace WebServiceClient
       {
          if( createPath == null || createPath == "" ) { throw new FileExistsException(); }
          var options = closeOnDelete ? FileOptions.DeleteOnClose | FileOptions.SequentialScan : FileOptions.SequentialScan;
-         var create = GetNtfsFileStream(createPath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read, BlockSize, options);
+         var create = GetNtfsFileStream(createPath, FileMode.Create, FileAccess.Write, FileShare.Read, BlockSize, options);
          if( sourcePath == null || sourcePath == "" ) { return create; }
          try {
-            using( var source = GetNtfsFileStream(sourcePath, FileMode.Open, FileAccess.Read, FileShare.Read, BlockSize, options) ) {
+            using( var source = GetNtfsFileStream(sourcePath, FileMode.Open, FileAccess.Read, FileShare.Read, BlockSize, FileOptions.SequentialScan) ) {
                CopyStream(source, create, -1, true); // EndOfStreamExceptionが出るので-1を指定
             }
          }
@@ -164,8 +164,9 @@ namespace WebServiceClient
             throw new IOException(Windows.WinError.ToString(Marshal.GetLastWin32Error()));
          }
 
-         if( bufferSize > 0 ) { return new FileStream(hand, access, bufferSize); }
-         return new FileStream(hand, access);
+         var isAsync = (options & FileOptions.Asynchronous) != 0;
+         if( bufferSize > 0 ) { return new FileStream(hand, access, bufferSize, isAsync); }
+         return isAsync ? new FileStream(hand, access, BlockSize, true) : new FileStream(hand, access);
       }
 
 
@@ -175,7 +176,9 @@ namespace WebServiceClient
       /// <param name="path">ストリームを削除するファイルまたはディレクトリのパスを指定します。</param>
       public static void DeleteNtfsStream(string path)
       {
-         Windows.NativeMethods.DeleteFile(@"\\?\" + path);
+         if( !Windows.NativeMethods.DeleteFile(@"\\?\" + path) ) {
+            throw new IOException(Windows.WinError.ToString(Marshal.GetLastWin32Error()));
+         }
       }
 
    }

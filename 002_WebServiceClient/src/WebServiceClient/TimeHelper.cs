@@ -61,7 +61,7 @@ namespace WebServiceClient
 		{
 			DateTime unixTime = new DateTime(1970, 1, 1);
 			long unixTimeFileTimeUtc = unixTime.ToFileTimeUtc();
-			long result = (localTime.ToFileTimeUtc() - unixTimeFileTimeUtc) / (10 * 1000 * 1000);
+			long result = (localTime.ToFileTime() - unixTimeFileTimeUtc) / (10 * 1000 * 1000);
 			return (isMilliseconds) ? (result * 1000) + (localTime.Millisecond) : result;
 		}
 		#endregion

@@ -25,6 +25,6 @@ namespace Windows
         WINDOWID = -12,
         MSGRESULT = 0,
         DLGPROC = 4,
-        USER = 5,
+        USER = 8,
     }
 }

@@ -70,8 +70,8 @@ namespace Windows
       public static Keys ToModifiers(int mk)
       {
          Keys modifiers = Keys.None;
-         if( (mk & SHIFT) != 0 ) { modifiers |= Keys.ShiftKey; }
-         if( (mk & CONTROL) != 0 ) { modifiers |= Keys.ControlKey; }
+         if( (mk & SHIFT) != 0 ) { modifiers |= Keys.Shift; }
+         if( (mk & CONTROL) != 0 ) { modifiers |= Keys.Control; }
          return modifiers;
       }
    }

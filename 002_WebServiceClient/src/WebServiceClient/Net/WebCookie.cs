@@ -64,7 +64,7 @@ namespace WebServiceClient.Net
     /// </summary>
     public string CommentUri
     {
-      get { return _cookie.CommentUri.AbsoluteUri; }
+      get { return _cookie.CommentUri != null ? _cookie.CommentUri.AbsoluteUri : null; }
       set { _cookie.CommentUri = new Uri( value ); }
     }
 

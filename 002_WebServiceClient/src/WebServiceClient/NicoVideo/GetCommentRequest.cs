@@ -437,7 +437,8 @@ namespace WebServiceClient.NicoVideo
 				}
 			}
 
-			requests[requests.Count - 1] += @"</packet>";
+			if (requests.Count > 0)
+				requests[requests.Count - 1] += @"</packet>";
 
 			if (nicInstant != "")
 				requests.Add(@"<packet>" + nicInstant + "</packet>"); // ニコスクリプト用リクエスト(個別で送る必要がある)

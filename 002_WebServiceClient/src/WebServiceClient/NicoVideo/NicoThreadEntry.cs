@@ -348,8 +348,8 @@ namespace WebServiceClient.NicoVideo
                 return 0;
             }
 
-            // スレッドの動画IDを合わせる場合
-            if (option == ThreadMargeOptions.SameThread)
+            // スレッドの動画IDを合わせる場合 (自動で、結合先が空の場合は結合データに合わせる)
+            if (option == ThreadMargeOptions.SameThread || (option == ThreadMargeOptions.Auto && _videoId == "" && _threadId == ""))
             {
                 if (_videoId == "" && _threadId == "")
                 {

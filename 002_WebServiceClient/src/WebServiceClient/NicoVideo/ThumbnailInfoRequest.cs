@@ -97,9 +97,7 @@ namespace WebServiceClient.NicoVideo
 			public void Parse(string xml)
 			{
 				_rawData = xml;
-				ThumbnailInfoXmlRoot root;
-				using (StringReader reader = new StringReader(xml))
-					root = (ThumbnailInfoXmlRoot)new XmlSerializer(typeof(ThumbnailInfoXmlRoot), new XmlRootAttribute("nicovideo_thumb_response")).Deserialize(reader);
+				ThumbnailInfoXmlRoot root = SerializeHelper.XmlDeserialize<ThumbnailInfoXmlRoot>(xml, new XmlRootAttribute("nicovideo_thumb_response"));
 				if (root.Error != null)
 				{
 					_errorCode = root.Error.Code;
