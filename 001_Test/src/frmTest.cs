@@ -925,6 +925,7 @@ namespace Test
 				txtFolder.Text = dialog.SelectedPath;
 				btnDownload.Enabled = txtFolder.Text.Length > 0 && txtVideoId.Text.Length > 0;
 			}
+			dialog.Dispose();
 		}
 
 		private void txtVideoId_TextChanged(object sender, EventArgs e)

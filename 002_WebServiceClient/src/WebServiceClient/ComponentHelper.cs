@@ -58,10 +58,10 @@ namespace WebServiceClient
 		{
 			List<Attribute> attrs = new List<Attribute> ();
 			Type type = value.GetType ();
-			Int32 enumValue = (Int32) Enum.Parse (type, value.ToString ());
+			Int64 enumValue = Convert.ToInt64 (Enum.Parse (type, value.ToString ()));
 			foreach (FieldInfo field in type.GetFields (BindingFlags.Public | BindingFlags.Static | BindingFlags.GetField))
 			{
-				Int32 fieldValue = (Int32) field.GetValue (null);
+				Int64 fieldValue = Convert.ToInt64 (field.GetValue (null));
 				if (enumValue == fieldValue)
 				{
 					string name = Enum.GetName (type, value);
@@ -93,10 +93,10 @@ namespace WebServiceClient
 		public static string GetEnumFieldDescription (Enum value, bool inherit)
 		{
 			Type type = value.GetType ();
-			Int32 enumValue = (Int32) Enum.Parse (type, value.ToString ());
+			Int64 enumValue = Convert.ToInt64 (Enum.Parse (type, value.ToString ()));
 			foreach (FieldInfo field in type.GetFields (BindingFlags.Public | BindingFlags.Static | BindingFlags.GetField))
 			{
-				Int32 fieldValue = (Int32) field.GetValue (null);
+				Int64 fieldValue = Convert.ToInt64 (field.GetValue (null));
 				if (enumValue == fieldValue)
 				{
 					string name = Enum.GetName (type, value);

@@ -8,7 +8,7 @@ namespace WebServiceClient
   /// </summary>
   [Serializable()]
   [System.Runtime.InteropServices.ComVisible(false)]
-  public class KeyConflictException : System.Collections.Generic.KeyNotFoundException
+  public class KeyConflictException : System.ArgumentException
   {
     /*
      * default message

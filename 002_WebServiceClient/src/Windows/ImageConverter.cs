@@ -35,9 +35,9 @@ namespace Windows
 
 			if( binary.Length > 0 )
 			{
-				Stream stream = new MemoryStream( binary );
-				Image image = Image.FromStream( stream );
-				return (stdole.IPictureDisp)AxHost.GetIPictureDispFromPicture( image );
+				using( Stream stream = new MemoryStream( binary ) )
+				using( Image image = Image.FromStream( stream ) )
+					return (stdole.IPictureDisp)AxHost.GetIPictureDispFromPicture( image );
 			}
 			else
 				return null;

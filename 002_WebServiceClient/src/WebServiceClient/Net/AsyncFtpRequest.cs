@@ -67,7 +67,7 @@ namespace WebServiceClient.Net
 		/// <summary>
 		/// この API の呼び出しにエラーがあった場合
 		/// </summary>
-		ExceptionInfo IAsyncFtpRequest.Error => new ExceptionInfo(Error);
+		ExceptionInfo IAsyncFtpRequest.Error => Error != null ? new ExceptionInfo(Error) : null;
 
 		/// <summary>
 		/// <see cref="FtpWebRequest"/> のインスタンスを保持する

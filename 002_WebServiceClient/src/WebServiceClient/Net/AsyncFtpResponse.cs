@@ -28,7 +28,7 @@ namespace WebServiceClient.Net
 
 		#region IAsyncFtpResponseHeader メンバ
 		/// <inheritdoc/>
-		ExceptionInfo IAsyncFtpResponse.Error => new ExceptionInfo(_request.Error);
+		ExceptionInfo IAsyncFtpResponse.Error => _request.Error != null ? new ExceptionInfo(_request.Error) : null;
 
 		/// <summary>
 		/// コンテンツのバイト数を取得します。

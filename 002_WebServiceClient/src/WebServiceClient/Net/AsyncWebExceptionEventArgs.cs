@@ -54,7 +54,7 @@ namespace WebServiceClient.Net
         /// <returns>非同期アクセスでスローされた例外。非同期タスクの完了に成功している場合は<b>null</b>。</returns>
         ExceptionInfo IAsyncWebExceptionEventArgs.Error
         {
-            get { return new ExceptionInfo(_exception); }
+            get { return _exception != null ? new ExceptionInfo(_exception) : null; }
         }
     }
 

@@ -91,7 +91,8 @@ namespace WebServiceClient.Net
 		{
 			get
 			{
-				return new NetCredential(_proxy.Credentials as NetworkCredential);
+				NetworkCredential credential = _proxy.Credentials as NetworkCredential;
+				return credential != null ? new NetCredential(credential) : null;
 			}
 			set
 			{

@@ -75,6 +75,8 @@ namespace WebServiceClient.Net
 			RaiseExceptionIfDisposed();
 			
 			SessionInfo dsSession = new SessionInfo();
+			dsSession._httpSessionInfo.Dispose();
+			dsSession._ftpSessionInfo.Dispose();
 	
 			dsSession._httpSessionInfo = _httpSessionInfo.Clone();
 			dsSession._ftpSessionInfo = _ftpSessionInfo.Clone();

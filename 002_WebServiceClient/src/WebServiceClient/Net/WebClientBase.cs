@@ -433,7 +433,7 @@ namespace WebServiceClient.Net
             {
                 if (count < 0 || count > MaxExecutionLimit)
                 {
-                    throw new ArgumentOutOfRangeException(new StackFrame().GetMethod().GetParameters()[0].Name);
+                    throw new ArgumentOutOfRangeException(new StackFrame().GetMethod().GetParameters()[1].Name);
                 }
                 _maxTypeRequest[requestType] = count;
             }
