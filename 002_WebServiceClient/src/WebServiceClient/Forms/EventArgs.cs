@@ -81,11 +81,11 @@ namespace WebServiceClient.Forms
 		}
 
 		public virtual bool Control{
-			get{return _modifiers == Keys.Control;}
+			get{return (_modifiers & Keys.Control) == Keys.Control;}
 		}
 
 		public virtual bool Shift{
-			get{return _modifiers == Keys.Shift;}
+			get{return (_modifiers & Keys.Shift) == Keys.Shift;}
 		}
 	}
 
@@ -95,7 +95,7 @@ namespace WebServiceClient.Forms
 
 	[
 		ComVisible(false),
-		DebuggerDisplay("Column = {Column.Index}, Old = {OldDisplayIndex}, New = {NewDisplayIndex}"),
+		DebuggerDisplay("Column = {Header.Index}, Old = {OldDisplayIndex}, New = {NewDisplayIndex}"),
 		TypeConverter(typeof(ExpandableObjectConverter))
 	]
 	public class GkColumnReorderedEventArgs : CancelEventArgs

@@ -103,7 +103,7 @@ public GkColumnHeader(GkColumnHeader column) : this((ColumnHeader)column) {
 	this._maxWidth   = column._maxWidth;
 	this._visible    = column._visible;
 	this._sortOrder  = column._sortOrder;
-	this._clickable  = true;
+	this._clickable  = column._clickable;
 }
 #endregion
 	#region GkColumnHeader(String) … コンストラクタ
@@ -747,7 +747,8 @@ private void SetMaxWidth(int maxWidth) {
 				$"{nameof(this.MaxWidth)} は 0 未満に設定できません。");
 	}
 
-	if (ComponentHelper.IsInDesignMode && this.IsInitialized()) {
+	// MaxWidth プロパティが 0 [制限なし] のときは横幅と最小幅を変更しない。
+	if (ComponentHelper.IsInDesignMode && this.IsInitialized() && maxWidth > 0) {
 		// MaxWidth プロパティが現在の横幅を下回っているとき
 		// MaxWidth プロパティの設定値を横幅にする。
 		if (maxWidth < base.Width) {
@@ -882,6 +883,8 @@ private void SetVisible(bool visible) {
 			this.DisplayIndex = 0;
 		}
 	}
+
+	this._visible = visible;
 }
 #endregion
 	#region -SetWidth(Int32) … メソッド

@@ -36,6 +36,7 @@ namespace WebServiceClient.Forms
 		private Color           _backColor;
 		private Color           _foreColor;
 		private Font            _font;
+		private Font            _hdcFont;
 		private HorizontalAlignment _alignment;
 
 		#endregion
@@ -49,7 +50,8 @@ namespace WebServiceClient.Forms
 			_drawingRect = _subItem.Bounds;
 			_backColor   = ColorTranslator.FromWin32(nmlvcd.clrTextBk);
 			_foreColor   = ColorTranslator.FromWin32(nmlvcd.clrText);
-			_font        = Font.FromHdc(nmlvcd.nmcd.hdc);
+			_hdcFont     = Font.FromHdc(nmlvcd.nmcd.hdc);
+			_font        = _hdcFont;
 			_alignment   = _subItem.Alignment;
 			if(listView.View == View.Details && listView.GridLines)
 			{
@@ -71,11 +73,12 @@ namespace WebServiceClient.Forms
 			{
 				if(_graphics != null)
 					_graphics.Dispose();
-				if(_font != null)
-					_font.Dispose();
+				if(_hdcFont != null)
+					_hdcFont.Dispose();
 				_subItem  = null;
 				_graphics = null;
 				_font     = null;
+				_hdcFont  = null;
 				_disposing = true;
 				GC.SuppressFinalize(this);
 			}

@@ -56,13 +56,19 @@ namespace WebServiceClient.Forms
 		}
 
 		public GkListViewProgressBar(string text) : base(text)
-		{}
+		{
+			ResetProperties();
+		}
 
 		public GkListViewProgressBar(string text, int imageIndex) : base(text, imageIndex)
-		{}
+		{
+			ResetProperties();
+		}
 
 		public GkListViewProgressBar(string text, string imageKey) : base(text, imageKey)
-		{}
+		{
+			ResetProperties();
+		}
 
 		public GkListViewProgressBar(long maximum, long minimum, long value, long step)
 		: this("", -1, maximum, minimum, value, step)
@@ -295,7 +301,7 @@ namespace WebServiceClient.Forms
 					float xText = (bounds.Width  - size.Width) / 2;
 					float yText = (bounds.Height - size.Height) / 2 + size.Height / 10;
 					using(Brush brush = new SolidBrush(e.NewForeColor))
-						e.Graphics.DrawString(text, e.Font, brush, bounds.X + xText, bounds.Y + yText);
+						e.Graphics.DrawString(text, e.NewFont, brush, bounds.X + xText, bounds.Y + yText);
 				}
 
 				if(bounds.Width > 0)
@@ -336,6 +342,7 @@ namespace WebServiceClient.Forms
 
 		protected override void Deserialize(SerializationInfo info, StreamingContext context)
 		{
+			base.Deserialize(info, context);
 			Format        = (string) info.GetValue("Format",        typeof(string));
 			LightColor    = (Color)  info.GetValue("LightColor",    typeof(Color ));
 			DarkColor     = (Color)  info.GetValue("DarkColor",     typeof(Color ));
