@@ -22,7 +22,7 @@ namespace WebServiceClient
                 string text = match.Groups["text"].Value;
                 if (char.ToUpperInvariant(match.Groups["encoding"].Value[0]) == 'B')
                     return encoding.GetString(Convert.FromBase64String(text));
-                return HttpUtility.UrlDecode(text.Replace('_', ' ').Replace('=', '%'), encoding);
+                return HttpUtility.UrlDecode(text.Replace("+", "%2B").Replace('_', ' ').Replace('=', '%'), encoding);
             });
         }
 
@@ -48,7 +48,7 @@ namespace WebServiceClient
                 }
                 encoded.Append(value);
             }
-            return HttpUtility.UrlDecode(encoded.ToString(), encoding);
+            return HttpUtility.UrlDecode(encoded.ToString().Replace("+", "%2B"), encoding);
         }
     }
 }

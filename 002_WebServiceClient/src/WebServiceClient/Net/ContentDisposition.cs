@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace WebServiceClient.Net {
@@ -20,6 +21,9 @@ namespace WebServiceClient.Net {
         protected DateTime _creationDate;
         protected DateTime _modificationDate;
         protected NameValueCollection _parameters;
+
+        // RFC 822 の日時 (曜日は省略可能)
+        private static readonly string[] DateFormats = { "ddd, d MMM yyyy HH':'mm':'ss zzz", "d MMM yyyy HH':'mm':'ss zzz" };
 
         /// <summary>
         /// 新しいインスタンスを初期化します。
@@ -90,7 +94,7 @@ namespace WebServiceClient.Net {
         /// 初期化時に指定した情報を元に Content-disposition の値を解析します。
         /// </summary>
         protected virtual void ParseValue() {
-            Regex regex = new Regex( @"^(?<disposition>[\w-\.]+)(;(?:\s*)(?<key>[\w-\.]+((?<d>\*)(\d+\k<d>)?)?)\s*=(?<value>((?<q>(""|')).*\k<q>|\S+));?(?:\S*))*$" );
+            Regex regex = new Regex( @"^(?<disposition>[\w-\.]+)(;(?:\s*)(?<key>[\w-\.]+((?<d>\*)(\d+\k<d>)?)?)\s*=(?<value>((?<q>(""|')).*?\k<q>|\S+));?(?:\S*))*$" );
             Match match = regex.Match( this._contentDisposition );
             if ( match.Success ) {
                 CaptureCollection capKeys = match.Groups["key"].Captures;
@@ -117,8 +121,8 @@ namespace WebServiceClient.Net {
                 this._filename = this._parameters["filename"];
 
                 this._size = this._parameters["size"] == null ? -1 : long.Parse( this._parameters["size"] );
-                this._creationDate = this._parameters["creation-date"] == null ? DateTime.MaxValue : DateTime.ParseExact( this._parameters["creation-date"], "dd MMM yyyy HH':'mm':'ss zz00", null );
-                this._modificationDate = this._parameters["modification-date"] == null ? DateTime.MaxValue : DateTime.ParseExact( this._parameters["modification-date"], "dd MMM yyyy HH':'mm':'ss zz00", null );
+                this._creationDate = this._parameters["creation-date"] == null ? DateTime.MinValue : DateTime.ParseExact( this._parameters["creation-date"], DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None );
+                this._modificationDate = this._parameters["modification-date"] == null ? DateTime.MinValue : DateTime.ParseExact( this._parameters["modification-date"], DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None );
 
                 if ( this._filename != null ) {
                     this._filename = StringHelper.RFC2183Decode( this._filename );
@@ -134,7 +138,7 @@ namespace WebServiceClient.Net {
             }
 
             if ( this._filename == null ) {
-                regex = new Regex( @"[\s;]\s*filename\s*=\s*(?<filename>[\w-]+)", RegexOptions.IgnoreCase );
+                regex = new Regex( @"[\s;]\s*filename\s*=\s*(?<filename>[\w-\.]+)", RegexOptions.IgnoreCase );
                 match = regex.Match( this._contentDisposition );
                 if ( match.Success ) {
                     this._filename = StringHelper.RFC2183Decode( match.Groups["filename"].Value );
@@ -173,19 +177,19 @@ namespace WebServiceClient.Net {
             }
 
             if ( this._creationDate == DateTime.MinValue ) {
-                regex = new Regex( @"[\s;]\s*creation-date\s*=\s*(?<creation>[^;]+)" );
+                regex = new Regex( @"[\s;]\s*creation-date\s*=\s*""?(?<creation>[^;""]+)" );
                 match = regex.Match( this._contentDisposition );
                 if ( match.Success ) {
-                    this._creationDate = DateTime.ParseExact( match.Groups["creation"].Value, "dd MMM yyyy HH':'mm':'ss zz00", null );
+                    this._creationDate = DateTime.ParseExact( match.Groups["creation"].Value, DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None );
                     this._parameters.Add( "creation-date", this._creationDate.ToString() );
                 }
             }
 
             if ( this._modificationDate == DateTime.MinValue ) {
-                regex = new Regex( @"[\s;]\s*modification-date\s*=\s*(?<modification>[^;]+)" );
+                regex = new Regex( @"[\s;]\s*modification-date\s*=\s*""?(?<modification>[^;""]+)" );
                 match = regex.Match( this._contentDisposition );
                 if ( match.Success ) {
-                    this._modificationDate = DateTime.ParseExact( match.Groups["modification"].Value, "dd MMM yyyy HH':'mm':'ss zz00", null );
+                    this._modificationDate = DateTime.ParseExact( match.Groups["modification"].Value, DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None );
                     this._parameters.Add( "modification-date", this._modificationDate.ToString() );
                 }
             }
