@@ -226,7 +226,9 @@ namespace WebServiceClient.Text
                 if (lineIndex < 0 || (_inspected >= _string.Length && lineIndex >= _lines.Count))
                     throw new ArgumentOutOfRangeException(new StackFrame().GetMethod().GetParameters()[0].Name);
                 Line line = _lines[lineIndex];
-                this.Replace(_string.ToString(line.Index, line.Length), value, line.Index, line.Length);
+                _version++;
+                this.ResetLineIndex(line.Index);
+                _string.Remove(line.Index, line.Length).Insert(line.Index, value);
             }
         }
 
@@ -288,6 +290,7 @@ namespace WebServiceClient.Text
         {
             this.RaiseExceptionIfDisposed();
             _version++;
+            this.ResetLineIndex(_string.Length);
             char[] buffer = new char[_blockLength];
             int sourceLength = value.Length;
             for (int i = 0; i < sourceLength; i += _blockLength)
@@ -308,6 +311,7 @@ namespace WebServiceClient.Text
         {
             this.RaiseExceptionIfDisposed();
             _version++;
+            this.ResetLineIndex(_string.Length);
             char[] buffer = new char[_blockLength];
             int sourceLength = value.Length;
             for (int i = 0; i < sourceLength; i += _blockLength)
@@ -328,6 +332,7 @@ namespace WebServiceClient.Text
         {
             this.RaiseExceptionIfDisposed();
             _version++;
+            this.ResetLineIndex(_string.Length);
             _string.Append(value);
             return this;
         }
@@ -668,6 +673,7 @@ namespace WebServiceClient.Text
             if (_inspected < _string.Length && index + 1 >= _string.Length)
                 this.UpdateLineIndex(index, -1);
             _version++;
+            this.ResetLineIndex(index);
             char[] buffer = new char[_blockLength];
             int sourceLength = value.Length;
             for (int i = 0; i < sourceLength; i += _blockLength)
@@ -691,6 +697,7 @@ namespace WebServiceClient.Text
             if (_inspected < _string.Length && index + 1 >= _string.Length)
                 this.UpdateLineIndex(index, -1);
             _version++;
+            this.ResetLineIndex(index);
             char[] buffer = new char[_blockLength];
             int sourceLength = value.Length;
             for (int i = 0; i < sourceLength; i += _blockLength)
@@ -1019,9 +1026,15 @@ namespace WebServiceClient.Text
             if (lineIndex + lines > _lines.Count)
                 throw new ArgumentOutOfRangeException(new StackFrame().GetMethod().GetParameters()[1].Name);
             _version++;
-            Line line = _lines[lineIndex];
-            this.ResetLineIndex(line.Index);
-            _string.Remove(line.Index, line.Length);
+            // 次の行の先頭まで区切り文字ごと削除し、末尾の行まで削除するときは前の行の区切り文字から削除します
+            int startIndex = _lines[lineIndex].Index;
+            int endIndex = _string.Length;
+            if (lineIndex + lines < _lines.Count)
+                endIndex = _lines[lineIndex + lines].Index;
+            else if (lineIndex > 0)
+                startIndex = _lines[lineIndex - 1].Index + _lines[lineIndex - 1].Length;
+            this.ResetLineIndex(startIndex);
+            _string.Remove(startIndex, endIndex - startIndex);
             return this;
         }
 
@@ -1246,7 +1259,7 @@ namespace WebServiceClient.Text
         {
             this.RaiseExceptionIfDisposed();
             this.UpdateLineIndex(-1, -1);
-            if (startLine < 0 || startLine >= _string.Length)
+            if (startLine < 0 || startLine >= _lines.Count)
                 throw new ArgumentOutOfRangeException(new StackFrame().GetMethod().GetParameters()[0].Name);
             return this.SubString(startLine, _lines.Count - startLine);
         }
@@ -1261,7 +1274,7 @@ namespace WebServiceClient.Text
         {
             this.RaiseExceptionIfDisposed();
             this.UpdateLineIndex(-1, -1);
-            if (startLine < 0 || startLine >= _string.Length)
+            if (startLine < 0 || startLine >= _lines.Count)
                 throw new ArgumentOutOfRangeException(new StackFrame().GetMethod().GetParameters()[0].Name);
             if (startLine + lines > _lines.Count)
                 throw new ArgumentOutOfRangeException(new StackFrame().GetMethod().GetParameters()[1].Name);
@@ -1469,6 +1482,8 @@ namespace WebServiceClient.Text
                 if (charIndex < _lines[i].Index)
                 {
                     _lines.RemoveRange(i, _lines.Count - i);
+                    // 区切り文字の途中からは走査せず、前の行の末尾から走査します
+                    _inspected = Math.Min(charIndex, _lines[i - 1].Index + _lines[i - 1].Length);
                     return;
                 }
             }
@@ -1529,7 +1544,7 @@ namespace WebServiceClient.Text
         void ICollection<string>.Add(string item)
         {
             this.RaiseExceptionIfDisposed();
-            this.Append(item);
+            this.Append(_defaultSeparator + item);
         }
 
         bool ICollection<string>.Contains(string item)
@@ -1598,6 +1613,7 @@ namespace WebServiceClient.Text
 
         MultiLineString(SerializationInfo info, StreamingContext context)
         {
+            _defaultSeparator = info.GetString("DefaultSeparator");
             _separators = (string[])info.GetValue("Separator", typeof(string[]));
             _string = (StringBuilder)info.GetValue("String", typeof(StringBuilder));
             this.InitializeComponent();
@@ -1607,6 +1623,7 @@ namespace WebServiceClient.Text
         void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
         {
             this.RaiseExceptionIfDisposed();
+            info.AddValue("DefaultSeparator", _defaultSeparator);
             info.AddValue("Separator", (object)_separators, typeof(string[]));
             info.AddValue("String", (object)_string, typeof(StringBuilder));
         }
@@ -1636,6 +1653,10 @@ namespace WebServiceClient.Text
                     reader.ReadEndElement();
                 }
                 reader.ReadEndElement();
+                // 常に使用する区切り文字は保存されないため、読み込んだ区切り文字に含まれなければ先頭の区切り文字を使用します
+                if (Array.IndexOf(_separators, _defaultSeparator) < 0)
+                    _defaultSeparator = _separators[0];
+                this.InitializeComponent();
 
                 reader.ReadStartElement("Strings");
                 reader.ReadStartElement("Length");
@@ -1648,6 +1669,7 @@ namespace WebServiceClient.Text
                         xsByteArray.Deserialize(reader) as byte[]));
                     reader.ReadEndElement();
                 }
+                reader.ReadEndElement();
                 reader.ReadEndElement();
                 this.UpdateLineIndex(-1, -1);
             }
