@@ -163,37 +163,12 @@ namespace WebServiceClient
         /// <returns>ストリームが格納されるファイルの <c>FileStream</c>。</returns>
         public static FileStream GetNtfsFileStream(string path, FileMode mode, FileAccess access, FileShare share, int bufferSize, FileOptions options)
         {
-            string extendPath = (path.Length > 0 && path[0] != '\\' ? @"\\?\" : "");
-            var handle = NativeMethods.CreateFile(extendPath + path,
-                ApiHelper.EnumConvert(access),
-                ApiHelper.EnumConvert(share),
-                0,
-                ApiHelper.EnumConvert(mode),
-                ApiHelper.EnumConvert(options),
-                IntPtr.Zero);
-            if (handle.IsInvalid)
-            {
-                throw new IOException(WinError.ToString(System.Runtime.InteropServices.Marshal.GetLastWin32Error()));
-            }
-            FileStream fileStream = null;
-            bool isAsync = (options & FileOptions.Asynchronous) != 0;
-            if (bufferSize > 0)
-            {
-                fileStream = new FileStream(handle, access, bufferSize, isAsync);
-            }
-            else
-            {
-                fileStream = isAsync ? new FileStream(handle, access, 4096, true) : new FileStream(handle, access);
-            }
-            return fileStream;
+            return StreamHelper.GetNtfsFileStream(path, mode, access, share, bufferSize, options);
         }
 
         public static void DeleteNtfsStream(string path)
         {
-            if (!NativeMethods.DeleteFile(@"\\?\" + path))
-            {
-                throw new IOException(WinError.ToString(System.Runtime.InteropServices.Marshal.GetLastWin32Error()));
-            }
+            StreamHelper.DeleteNtfsStream(path);
         }
     }
 }

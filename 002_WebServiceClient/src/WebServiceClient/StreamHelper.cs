@@ -166,7 +166,7 @@ namespace WebServiceClient
 
          var isAsync = (options & FileOptions.Asynchronous) != 0;
          if( bufferSize > 0 ) { return new FileStream(hand, access, bufferSize, isAsync); }
-         return isAsync ? new FileStream(hand, access, BlockSize, true) : new FileStream(hand, access);
+         return new FileStream(hand, access, BlockSize, isAsync);
       }
 
 
