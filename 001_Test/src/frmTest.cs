@@ -16,7 +16,7 @@ using WebServiceClient.NicoVideo;
 
 namespace Test
 {
-	#region SFA---------- frmTest Class ----------
+	#region ---------- frmTest Class ----------
 
 	public class frmTest : Form
 	{
@@ -848,7 +848,7 @@ namespace Test
 			_nicoApi.SetRequestWaitTimeAll(250);
 			_nicoApi.Interval = 100;
 
-			_nicoApi.TaskException += new WebClientBase.AsyncWebExceptionEventHandler(_nico_TaskExecution);
+			_nicoApi.TaskException += new WebClientBase.AsyncWebExceptionEventHandler(_nico_TaskException);
 			_nicoApi.RequestTrace += new WebClientBase.RequestTraceEventHandler(_nico_RequestTrace);
 			_nicoApi.LoginStateCompleted += new LoginStateCompletedEventHandler(_nico_LoginStateCompleted);
 			_nicoApi.LoginCompleted += new LoginCompletedEventHandler(_nico_LoginCompleted);
@@ -919,8 +919,7 @@ namespace Test
 		private void btnFolder_Click(object sender, EventArgs e)
 		{
 			FolderBrowserDialog dialog = new FolderBrowserDialog();
-			DialogResult retrun = dialog.ShowDialog();
-			if (retrun == DialogResult.OK)
+			if (dialog.ShowDialog() == DialogResult.OK)
 			{
 				txtFolder.Text = dialog.SelectedPath;
 				btnDownload.Enabled = txtFolder.Text.Length > 0 && txtVideoId.Text.Length > 0;
@@ -1036,7 +1035,7 @@ namespace Test
 			}
 		}
 
-		void _nico_TaskExecution(AsyncWebRequest sender, AsyncWebExceptionEventArgs args)
+		void _nico_TaskException(AsyncWebRequest sender, AsyncWebExceptionEventArgs args)
 		{
 			MessageBox.Show(this, args.Error.Message, args.Error.GetType().ToString(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 		}
@@ -1119,7 +1118,7 @@ namespace Test
 
 		void _nico_DownloadVideoProgress(AsyncHttpRequest sender, DownloadVideoProgressEventArgs e)
 		{
-			progressBar.Value = (int)((double)e.Contents.DownloadedSize * (double)_maxDownload / e.Contents.Size);
+			progressBar.Value = (int)((double)e.Contents.DownloadedSize * _maxDownload / e.Contents.Size);
 			_propertyInfo.SetDownloadVideoInfo(e.Contents);
 			propInfo.SelectedObject = _propertyInfo;
 		}
@@ -1230,7 +1229,7 @@ namespace Test
 						thread.Merge(new NicoThread(path));
 					}
 
-					string line = string.Format("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<!-- BoonSutazioData={0} -->\n", e.Contents.VideoId);
+					string header = string.Format("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<!-- BoonSutazioData={0} -->\n", e.Contents.VideoId);
 					string footer = "";
 					thread.SortComment(delegate(IKeyValuePair<int, NicoCommentEntry> x, IKeyValuePair<int, NicoCommentEntry> y)
 					{
@@ -1243,10 +1242,10 @@ namespace Test
 					});
 
 					if (chkNicos.Checked)
-						thread.SaveThreadXml(NicoThreadType.All, path, new UTF8Encoding(false), line, footer);
+						thread.SaveThreadXml(NicoThreadType.All, path, new UTF8Encoding(false), header, footer);
 					else
-						thread.SaveThreadXml(NicoThreadType.Default, path, new UTF8Encoding(false), line, footer);
-					_oldComment = thread.GetFirstDate(); ;
+						thread.SaveThreadXml(NicoThreadType.Default, path, new UTF8Encoding(false), header, footer);
+					_oldComment = thread.GetFirstDate();
 					System.Media.SystemSounds.Beep.Play();
 					progressBar.Value = progressBar.Maximum;
 				}
