@@ -1192,7 +1192,7 @@ namespace WebServiceClient.Text
             this.UpdateLineIndex(-1, -1);
             int minIndex = 0;
             int maxIndex = _lines.Count - 1;
-            int tryIndex = (int)(maxIndex * (charIndex > 0 ? (double)charIndex / (double)_string.Length : (double)0));
+            int tryIndex = (int)(maxIndex * (charIndex > 0 ? (double)charIndex / _string.Length : 0));
             while (minIndex < maxIndex)
             {
                 if (charIndex < _lines[tryIndex].Index)
@@ -1282,8 +1282,7 @@ namespace WebServiceClient.Text
                 return new MultiLineString("", _defaultSeparator, _separators);
             int length = _lines[startLine + lines - 1].Index + _lines[startLine + lines - 1].Length - _lines[startLine].Index;
             string value = _string.ToString(_lines[startLine].Index, length);
-            MultiLineString mls = new MultiLineString(value, _defaultSeparator, _separators);
-            return mls;
+            return new MultiLineString(value, _defaultSeparator, _separators);
         }
 
         /// <summary>
@@ -1624,8 +1623,8 @@ namespace WebServiceClient.Text
         {
             this.RaiseExceptionIfDisposed();
             info.AddValue("DefaultSeparator", _defaultSeparator);
-            info.AddValue("Separator", (object)_separators, typeof(string[]));
-            info.AddValue("String", (object)_string, typeof(StringBuilder));
+            info.AddValue("Separator", _separators, typeof(string[]));
+            info.AddValue("String", _string, typeof(StringBuilder));
         }
 
         XmlSchema IXmlSerializable.GetSchema()
