@@ -1079,38 +1079,38 @@ protected virtual void XmlSerialize(XmlWriter writer) {
 	var serializerStr   = new XmlSerializer(typeof(string));
 
 	using (
-		var readStartElement	= XmlHelper.WriteStartElement(writer, "ImageIndex")
+		var writeStartElement	= XmlHelper.WriteStartElement(writer, "ImageIndex")
 	) {
 		// ImageIndex
 		serializerInt32.Serialize(writer, base.ImageIndex);
 	}
 	using (
-		var readStartElement	= XmlHelper.WriteStartElement(writer, "ImageKey")
+		var writeStartElement	= XmlHelper.WriteStartElement(writer, "ImageKey")
 	) {
 		// ImageKey
 		serializerStr.Serialize(writer, base.ImageKey);
 	}
 	using (
-		var readStartElement	= XmlHelper.WriteStartElement(writer, "Name")
+		var writeStartElement	= XmlHelper.WriteStartElement(writer, "Name")
 	) {
 		// Name
 		serializerStr.Serialize(writer, base.Name);
 	}
 	using (
-		var readStartElement	= XmlHelper.WriteStartElement(writer, "Text")
+		var writeStartElement	= XmlHelper.WriteStartElement(writer, "Text")
 	) {
 		// Text
 		serializerStr.Serialize(writer, base.Text);
 	}
 	using (
-		var readStartElement	= XmlHelper.WriteStartElement(writer, "TextAlign")
+		var writeStartElement	= XmlHelper.WriteStartElement(writer, "TextAlign")
 	) {
 		// TextAlign
 		new XmlSerializer(typeof(HorizontalAlignment))
 			.Serialize(writer, base.TextAlign);
 	}
 	using (
-		var readStartElement	= XmlHelper.WriteStartElement(writer, "Tag")
+		var writeStartElement	= XmlHelper.WriteStartElement(writer, "Tag")
 	) {
 		// Tag
 		new XmlSerializer(typeof(object)).Serialize(writer, base.Tag);
@@ -1118,25 +1118,25 @@ protected virtual void XmlSerialize(XmlWriter writer) {
 
 	// begin CustomProperty
 	using (
-		var readStartElement	= XmlHelper.WriteStartElement(writer, "Fixed")
+		var writeStartElement	= XmlHelper.WriteStartElement(writer, "Fixed")
 	) {
 		// Fixed
 		serializerBoll.Serialize(writer, this._fixed);
 	}
 	using (
-		var readStartElement	= XmlHelper.WriteStartElement(writer, "MinWidth")
+		var writeStartElement	= XmlHelper.WriteStartElement(writer, "MinWidth")
 	) {
 		// MinWidth
 		serializerInt32.Serialize(writer, this._minWidth);
 	}
 	using (
-		var readStartElement	= XmlHelper.WriteStartElement(writer, "MaxWidth")
+		var writeStartElement	= XmlHelper.WriteStartElement(writer, "MaxWidth")
 	) {
 		// MaxWidth
 		serializerInt32.Serialize(writer, this._maxWidth);
 	}
 	using (
-		var readStartElement	= XmlHelper.WriteStartElement(writer, "Width")
+		var writeStartElement	= XmlHelper.WriteStartElement(writer, "Width")
 	) {
 		// Width
 		serializerInt32.Serialize(
@@ -1144,13 +1144,13 @@ protected virtual void XmlSerialize(XmlWriter writer) {
 				this.Visible ? base.Width : this._width);
 	}
 	using (
-		var readStartElement	= XmlHelper.WriteStartElement(writer, "Visible")
+		var writeStartElement	= XmlHelper.WriteStartElement(writer, "Visible")
 	) {
 		// Visible
 		serializerBoll.Serialize(writer, this._visible);
 	}
 	using (
-		var readStartElement	= XmlHelper.WriteStartElement(writer, "SortOrder")
+		var writeStartElement	= XmlHelper.WriteStartElement(writer, "SortOrder")
 	) {
 		// SortOrder
 		new XmlSerializer(typeof(SortOrder))

@@ -393,7 +393,7 @@ namespace WebServiceClient.Forms
 
 		protected override void XmlDeserialize(XmlReader reader)
 		{
-			XmlSerializer intSerializer   = new XmlSerializer(typeof(long  ));
+			XmlSerializer longSerializer  = new XmlSerializer(typeof(long  ));
 			XmlSerializer stringSerializer= new XmlSerializer(typeof(string));
 			using(XmlHelper.ReadEndElementInvoker ie = XmlHelper.ReadStartElement(reader, "Format"))
 			{
@@ -409,19 +409,19 @@ namespace WebServiceClient.Forms
 			}
 			using(XmlHelper.ReadEndElementInvoker ie = XmlHelper.ReadStartElement(reader, "Maximum"))
 			{
-				Maximum        = (long)intSerializer.Deserialize(reader);
+				Maximum        = (long)longSerializer.Deserialize(reader);
 			}
 			using(XmlHelper.ReadEndElementInvoker ie = XmlHelper.ReadStartElement(reader, "Minimum"))
 			{
-				Minimum        = (long)intSerializer.Deserialize(reader);
+				Minimum        = (long)longSerializer.Deserialize(reader);
 			}
 			using(XmlHelper.ReadEndElementInvoker ie = XmlHelper.ReadStartElement(reader, "Value"))
 			{
-				Value          = (long)intSerializer.Deserialize(reader);
+				Value          = (long)longSerializer.Deserialize(reader);
 			}
 			using(XmlHelper.ReadEndElementInvoker ie = XmlHelper.ReadStartElement(reader, "Step"))
 			{
-				Step           = (long)intSerializer.Deserialize(reader);
+				Step           = (long)longSerializer.Deserialize(reader);
 			}
 			// none VisibleControl 
 			base.XmlDeserialize(reader);
@@ -429,7 +429,7 @@ namespace WebServiceClient.Forms
 
 		protected override void XmlSerialize(XmlWriter writer)
 		{
-			XmlSerializer intSerializer   = new XmlSerializer(typeof(long  ));
+			XmlSerializer longSerializer  = new XmlSerializer(typeof(long  ));
 			XmlSerializer stringSerializer= new XmlSerializer(typeof(string));
 			using(XmlHelper.WriteEndElementInvoker ie = XmlHelper.WriteStartElement(writer, "Format"))
 			{
@@ -445,19 +445,19 @@ namespace WebServiceClient.Forms
 			}
 			using(XmlHelper.WriteEndElementInvoker ie = XmlHelper.WriteStartElement(writer, "Maximum"))
 			{
-				intSerializer.Serialize(writer, Maximum);
+				longSerializer.Serialize(writer, Maximum);
 			}
 			using(XmlHelper.WriteEndElementInvoker ie = XmlHelper.WriteStartElement(writer, "Minimum"))
 			{
-				intSerializer.Serialize(writer, Minimum);
+				longSerializer.Serialize(writer, Minimum);
 			}
 			using(XmlHelper.WriteEndElementInvoker ie = XmlHelper.WriteStartElement(writer, "Value"))
 			{
-				intSerializer.Serialize(writer, Value);
+				longSerializer.Serialize(writer, Value);
 			}
 			using(XmlHelper.WriteEndElementInvoker ie = XmlHelper.WriteStartElement(writer, "Step"))
 			{
-				intSerializer.Serialize(writer, Step);
+				longSerializer.Serialize(writer, Step);
 			}
 			// none VisibleControl 
 			base.XmlSerialize(writer);
