@@ -83,8 +83,8 @@ namespace WebServiceClient.Html
       {
         // 要素がヒットすればそれを返却
         // 子要素から探さない
-        HtmlNodeCollection tmp = FindByName( name, false );
-        if( tmp.Count > 0 ) return tmp[0];
+        HtmlNodeCollection found = FindByName( name, false );
+        if( found.Count > 0 ) return found[0];
         return null;
       }
     }
