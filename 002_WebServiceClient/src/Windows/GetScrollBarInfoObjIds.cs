@@ -3,8 +3,8 @@ namespace Windows
     [System.Runtime.InteropServices.ComVisible(false)]
     public enum GetScrollBarInfoObjIds : uint
     {
-        CLIENT = unchecked((uint)(int)-4),
-        VSCROLL = unchecked((uint)(int)-5),
-        HSCROLL = unchecked((uint)(int)-6),
+        CLIENT = unchecked((uint)-4),
+        VSCROLL = unchecked((uint)-5),
+        HSCROLL = unchecked((uint)-6),
     }
 }

@@ -20,7 +20,7 @@ namespace Windows
       public static implicit operator Point(POINT point) { return point.ToPoint(); }
       public static implicit operator POINT(Point point) { return POINT.FromPoint(point); }
       public static explicit operator Size(POINT point) { return point.ToSize(); }
-      public static implicit operator POINT(Size point) { return POINT.FromSize(point); }
+      public static implicit operator POINT(Size size) { return POINT.FromSize(size); }
       public bool IsEmpty { get { return _x == 0 && _y == 0; } }
       public int X { get { return _x; } set { _x = value; } }
       public int Y { get { return _y; } set { _y = value; } }
