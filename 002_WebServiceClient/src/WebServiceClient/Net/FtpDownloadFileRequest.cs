@@ -249,11 +249,9 @@ namespace WebServiceClient.Net
 		/// </summary>
 		protected static void BeginInvoke(ISynchronizeInvoke invoker, FtpDownloadFileBeginEventHandler callback, AsyncFtpRequest sender, FtpDownloadFileBeginEventArgs args)
 		{
-
-			InvokeDelegate invoke = null;
 			if (callback != null)
 				if (invoker != null && invoker.InvokeRequired == true)
-					invoker.Invoke(invoke ?? (invoke = () => callback(sender, args)), null);
+					invoker.Invoke(new InvokeDelegate(() => callback(sender, args)), null);
 				else
 					callback(sender, args);
 		}
@@ -263,11 +261,9 @@ namespace WebServiceClient.Net
 		/// </summary>
 		protected static void ProgressInvoke(ISynchronizeInvoke invoker, FtpDownloadFileProgressEventHandler callback, AsyncFtpRequest sender, FtpDownloadFileProgressEventArgs args)
 		{
-
-			InvokeDelegate invoke = null;
 			if (callback != null)
 				if (invoker != null && invoker.InvokeRequired == true)
-					invoker.Invoke(invoke ?? (invoke = () => callback(sender, args)), null);
+					invoker.Invoke(new InvokeDelegate(() => callback(sender, args)), null);
 				else
 					callback(sender, args);
 		}
@@ -277,11 +273,9 @@ namespace WebServiceClient.Net
 		/// </summary>
 		protected static void CompletedInvoke(ISynchronizeInvoke invoker, FtpDownloadFileCompletedEventHandler callback, AsyncFtpRequest sender, FtpDownloadFileCompletedEventArgs args)
 		{
-
-			InvokeDelegate invoke = null;
 			if (callback != null)
 				if (invoker != null && invoker.InvokeRequired == true)
-					invoker.Invoke(invoke ?? (invoke = () => callback(sender, args)), null);
+					invoker.Invoke(new InvokeDelegate(() => callback(sender, args)), null);
 				else
 					callback(sender, args);
 		}

@@ -163,11 +163,9 @@ namespace WebServiceClient.Net
 		/// </summary>
 		protected static void CompletedInvoke(ISynchronizeInvoke invoker, FtpListDirectoryCompletedEventHandler callback, AsyncFtpRequest sender, FtpListDirectoryCompletedEventArgs args)
 		{
-
-			InvokeDelegate invoke = null;
 			if (callback != null)
 				if (invoker != null && invoker.InvokeRequired == true)
-					invoker.Invoke(invoke ?? (invoke = () => callback(sender, args)), null);
+					invoker.Invoke(new InvokeDelegate(() => callback(sender, args)), null);
 				else
 					callback(sender, args);
 		}

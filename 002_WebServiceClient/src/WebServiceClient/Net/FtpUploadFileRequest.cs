@@ -230,11 +230,9 @@ namespace WebServiceClient.Net
 		/// </summary>
 		protected static void BeginInvoke(ISynchronizeInvoke invoker, FtpUploadFileBeginEventHandler callback, AsyncFtpRequest sender, FtpUploadFileBeginEventArgs args)
 		{
-
-			InvokeDelegate invoke = null;
 			if (callback != null)
 				if (invoker != null && invoker.InvokeRequired == true)
-					invoker.Invoke(invoke ?? (invoke = () => callback(sender, args)), null);
+					invoker.Invoke(new InvokeDelegate(() => callback(sender, args)), null);
 				else
 					callback(sender, args);
 		}
@@ -244,11 +242,9 @@ namespace WebServiceClient.Net
 		/// </summary>
 		protected static void ProgressInvoke(ISynchronizeInvoke invoker, FtpUploadFileProgressEventHandler callback, AsyncFtpRequest sender, FtpUploadFileProgressEventArgs args)
 		{
-
-			InvokeDelegate invoke = null;
 			if (callback != null)
 				if (invoker != null && invoker.InvokeRequired == true)
-					invoker.Invoke(invoke ?? (invoke = () => callback(sender, args)), null);
+					invoker.Invoke(new InvokeDelegate(() => callback(sender, args)), null);
 				else
 					callback(sender, args);
 		}
@@ -258,11 +254,9 @@ namespace WebServiceClient.Net
 		/// </summary>
 		protected static void CompletedInvoke(ISynchronizeInvoke invoker, FtpUploadFileCompletedEventHandler callback, AsyncFtpRequest sender, FtpUploadFileCompletedEventArgs args)
 		{
-
-			InvokeDelegate invoke = null;
 			if (callback != null)
 				if (invoker != null && invoker.InvokeRequired == true)
-					invoker.Invoke(invoke ?? (invoke = () => callback(sender, args)), null);
+					invoker.Invoke(new InvokeDelegate(() => callback(sender, args)), null);
 				else
 					callback(sender, args);
 		}

@@ -159,10 +159,9 @@ namespace WebServiceClient.Net
       #region コールバック処理
       protected static void CompletedInvoke(ISynchronizeInvoke invoker, HttpDownloadTextCompletedEventHandler callback, AsyncHttpRequest sender, HttpDownloadTextCompletedEventArgs args)
       {
-         AsyncWebRequest.InvokeDelegate invoketo = null;
          if( callback != null ) {
             if( invoker != null && invoker.InvokeRequired ) {
-               invoker.Invoke(invoketo ?? (invoketo = () => callback(sender, args)), null);
+               invoker.Invoke(new AsyncWebRequest.InvokeDelegate(() => callback(sender, args)), null);
             }
             else {
                callback(sender, args);
