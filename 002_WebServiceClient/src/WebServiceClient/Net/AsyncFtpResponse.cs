@@ -63,7 +63,7 @@ namespace WebServiceClient.Net
 		/// <summary>
 		/// サーバーから返された FTP ステータス コードを取得します。
 		/// </summary>
-		public FtpStatusCode StatusCode => (FtpStatusCode)RaiseExceptionIfNecessary<FtpWebResponse>(_response).StatusCode;
+		public FtpStatusCode StatusCode => RaiseExceptionIfNecessary<FtpWebResponse>(_response).StatusCode;
 
 		/// <summary>
 		/// FTP サーバーから返されたステータス コードにつながるテキストを取得します。
