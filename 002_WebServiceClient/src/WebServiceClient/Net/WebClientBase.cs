@@ -618,12 +618,12 @@ namespace WebServiceClient.Net
         private void WaitAsyncRequest(AsyncWebRequest request)
         {
             int waitTime = 0;
-            DateTime nextTaskTime;
+            DateTime now;
             lock (_syncTask)
             {
-                nextTaskTime = DateTime.Now;
+                now = DateTime.Now;
 
-                TimeSpan continueTime = _nextRequestTime - nextTaskTime;
+                TimeSpan continueTime = _nextRequestTime - now;
                 if (continueTime.TotalMilliseconds > 0)
                 {
                     waitTime = Math.Max(request.WaitTime, 
@@ -634,11 +634,11 @@ namespace WebServiceClient.Net
                     waitTime = Math.Max(request.WaitTime, 
                         _requestWaitTime[request.TypeId]);
                 }
-                _nextRequestTime = nextTaskTime.AddMilliseconds(waitTime);
+                _nextRequestTime = now.AddMilliseconds(waitTime);
 
                 if (request.ParentRequest == null)
                 {
-                    continueTime = _nextTaskTime - nextTaskTime;
+                    continueTime = _nextTaskTime - now;
                     if (continueTime.TotalMilliseconds > 0)
                     {
                         waitTime = _taskWaitTime[request.TypeId] + (int)continueTime.TotalMilliseconds;
@@ -647,7 +647,7 @@ namespace WebServiceClient.Net
                     {
                         waitTime = _taskWaitTime[request.TypeId];
                     }
-                    _nextTaskTime = nextTaskTime.AddMilliseconds(waitTime);
+                    _nextTaskTime = now.AddMilliseconds(waitTime);
                 }
             }
             if (waitTime > 0)
