@@ -15,9 +15,9 @@ namespace WebServiceClient.Net.Remoting {
 		[STAThread]
 		static void Main (string[] args) {
 			if (args.Length >= 1 && args[0] == "/ServiceStart") {
-				Mutex value = new Mutex (false, "{A63C24D3-A8B0-4dfe-AB3E-5E22E6181DCF}");
+				Mutex mutex = new Mutex (false, "{A63C24D3-A8B0-4dfe-AB3E-5E22E6181DCF}");
 
-				if (value.WaitOne (0, false)) {
+				if (mutex.WaitOne (0, false)) {
 					_cookieManager = new MSIECookie (false);
 
 					LifetimeServices.LeaseTime = TimeSpan.Zero;
@@ -33,8 +33,8 @@ namespace WebServiceClient.Net.Remoting {
 					RemotingServices.Marshal (remoteObject, "LowILRemoteObject", typeof (LowILRemoteObject));
 					Application.Run ();
 				}
-				GC.KeepAlive(value);
-				value.Close();
+				GC.KeepAlive(mutex);
+				mutex.Close();
 			}
 		}
 
