@@ -76,7 +76,7 @@ namespace WebServiceClient.NicoVideo {
 		}
 
 		public override int TypeId {
-			get {return 13;}
+			get {return (int)NicoRequestType.DownloadVideo;}
 		}
 
 		internal void SetParam(string videoId, string pathFormat, NicoThreadType threadType, bool resume, bool useCache) {

@@ -66,7 +66,7 @@ namespace WebServiceClient.NicoVideo
 
 		public override int TypeId
 		{
-			get { return 10; }
+			get { return (int)NicoRequestType.GetComment; }
 		}
 
 		public static string CommentVersion
