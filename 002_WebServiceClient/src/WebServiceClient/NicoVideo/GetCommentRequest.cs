@@ -416,10 +416,8 @@ namespace WebServiceClient.NicoVideo
 			}
 			// リクエストを 3 つまで 1 ブロックに詰める
 			List<string> requests = new List<string>();
-			var list = xml;
-			var count = list.Count;
 
-			for (int i = 0; i < count; i++)
+			for (int i = 0; i < xml.Count; i++)
 			{
 				if (i / MaxThread >= requests.Count)
 				{
@@ -429,11 +427,11 @@ namespace WebServiceClient.NicoVideo
 
 					}
 
-					requests.Add(@"<packet>" + list[i]);
+					requests.Add(@"<packet>" + xml[i]);
 				}
 				else
 				{
-					requests[i / MaxThread] += list[i];
+					requests[i / MaxThread] += xml[i];
 				}
 			}
 
