@@ -320,11 +320,9 @@ namespace WebServiceClient.NicoVideo {
 
 
 		protected static void BeginInvoke(ISynchronizeInvoke invoker, DownloadVideoBeginEventHandler callback, NicoHttpRequest sender, DownloadVideoBeginEventArgs args) {
-			AsyncWebRequest.InvokeDelegate func = null;
-
 			if (callback != null) {
 				if (invoker != null && invoker.InvokeRequired) {
-					invoker.Invoke(func ?? (func = delegate() {callback(sender, args);}), null);
+					invoker.Invoke((AsyncWebRequest.InvokeDelegate)delegate() {callback(sender, args);}, null);
 				}
 				else {
 					callback(sender, args);
@@ -333,11 +331,9 @@ namespace WebServiceClient.NicoVideo {
 		}
 
 		protected static void ProgressInvoke(ISynchronizeInvoke invoker, DownloadVideoProgressEventHandler callback, NicoHttpRequest sender, DownloadVideoProgressEventArgs args) {
-			AsyncWebRequest.InvokeDelegate func = null;
-
 			if (callback != null) {
 				if (invoker != null && invoker.InvokeRequired) {
-					invoker.Invoke(func ?? (func = delegate() {callback(sender, args);}), null);
+					invoker.Invoke((AsyncWebRequest.InvokeDelegate)delegate() {callback(sender, args);}, null);
 				}
 				else {
 					callback(sender, args);
@@ -346,11 +342,9 @@ namespace WebServiceClient.NicoVideo {
 		}
 
 		protected static void CompletedInvoke(ISynchronizeInvoke invoker, DownloadVideoCompletedEventHandler callback, NicoHttpRequest sender, DownloadVideoCompletedEventArgs args) {
-			AsyncWebRequest.InvokeDelegate func = null;
-
 			if (callback != null) {
 				if (invoker != null && invoker.InvokeRequired) {
-					invoker.Invoke(func ?? (func = delegate() {callback(sender, args);}), null);
+					invoker.Invoke((AsyncWebRequest.InvokeDelegate)delegate() {callback(sender, args);}, null);
 				}
 				else {
 					callback(sender, args);
