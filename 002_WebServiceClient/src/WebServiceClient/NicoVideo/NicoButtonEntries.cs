@@ -69,7 +69,7 @@ namespace WebServiceClient.NicoVideo
             {
                 _maxNo = Math.Max(_maxNo, no);
                 _minNo = Math.Min(_minNo, no);
-                return base.Add(no, (NicoButtonEntry)value);
+                return base.Add(no, value);
             }
             return -1;
         }
