@@ -33,9 +33,9 @@ namespace WebServiceClient.NicoVideo
 			get { return (_advertisements != null) ? _advertisements.Count : 0; }
 		}
 
-		internal void Add(NicoAdvertisement advertisements)
+		internal void Add(NicoAdvertisement advertisement)
 		{
-			_advertisements.Add(advertisements.VideoId, advertisements);
+			_advertisements.Add(advertisement.VideoId, advertisement);
 		}
 		public bool ContainsKey(string videoId)
 		{

@@ -38,9 +38,9 @@ namespace WebServiceClient.NicoVideo
             _videoId = thumb.VideoId;
             _title = thumb.Title;
             _description = thumb.Description;
-            string[] length = thumb.Length.Split(':');
-            if (length.Length == 2)
-                _length = int.Parse(length[0]) * 60 + int.Parse(length[1]);
+            string[] parts = thumb.Length.Split(':');
+            if (parts.Length == 2)
+                _length = int.Parse(parts[0]) * 60 + int.Parse(parts[1]);
             _firstRetrieve = thumb.FirstRetrieve;
             _lastResBody = thumb.LastResBody;
             _watchUrl = thumb.WatchUrl;
