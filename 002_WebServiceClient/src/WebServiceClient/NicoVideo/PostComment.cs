@@ -36,7 +36,7 @@ namespace WebServiceClient.NicoVideo
 
 		public event PostCommentCompletedEventHandler PostCommentCompleted;
 
-		public override int TypeId { get { return 11; } }
+		public override int TypeId { get { return (int)NicoRequestType.PostComment; } }
 
 		internal void SetParam(string videoId, bool isCommunity, string threadId, string server, int position, bool anonymous, string command, string comment)
 		{

@@ -84,7 +84,7 @@ namespace WebServiceClient.NicoVideo
         /// </summary>
         public override Int32 TypeId
         {
-            get { return 16; }
+            get { return (Int32)NicoRequestType.TagSearch; }
         }
 
 
