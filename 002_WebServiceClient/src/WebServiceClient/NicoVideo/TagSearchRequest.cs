@@ -265,16 +265,13 @@ namespace WebServiceClient.NicoVideo
         /// <param name="args">イベント データを含んでいる <see cref="WebServiceClient.NicoVideo.TagSearchProgressEventArgs" />。</param>
         protected static void ProgressInvoke(ISynchronizeInvoke invoker, TagSearchProgressEventHandler callback, NicoHttpRequest sender, TagSearchProgressEventArgs args)
         {
-            // 割り込みのデリゲート
-            InvokeDelegate invokeHandler = null;
-
             // イベントを処理して良いならば
             if (callback != null)
             {
                 // コントロールへの割り込みが必要ならば呼ぶ
                 if (invoker != null && invoker.InvokeRequired)
                 {
-                    invoker.Invoke(invokeHandler ?? (invokeHandler = delegate { callback(sender, args); }), null);
+                    invoker.Invoke(new InvokeDelegate(delegate { callback(sender, args); }), null);
                 }
                 else
                 {
@@ -292,16 +289,13 @@ namespace WebServiceClient.NicoVideo
         /// <param name="args">イベント データを含んでいる <see cref="WebServiceClient.NicoVideo.TagSearchCompletedEventArgs" />。</param>
         protected static void CompletedInvoke(ISynchronizeInvoke invoker, TagSearchCompletedEventHandler callback, NicoHttpRequest sender, TagSearchCompletedEventArgs args)
         {
-            // 割り込みのデリゲート
-            InvokeDelegate invokeHandler = null;
-
             // イベントを処理して良いならば
             if (callback != null)
             {
                 // コントロールへの割り込みが必要ならば呼ぶ
                 if (invoker != null && invoker.InvokeRequired)
                 {
-                    invoker.Invoke(invokeHandler ?? (invokeHandler = delegate { callback(sender, args); }), null);
+                    invoker.Invoke(new InvokeDelegate(delegate { callback(sender, args); }), null);
                 }
                 else
                 {
