@@ -78,14 +78,14 @@ namespace WebServiceClient
         {
             uint dummyNumber;
             uint maxComponentLength;
-            uint getReturnLength;
+            uint fileSystemFlags;
             StringBuilder fileSystemNameBuffer = new StringBuilder(256);
             NativeMethods.GetVolumeInformation(
                 driveLetter + ":" + Path.DirectorySeparatorChar,
                 null, 0,
                 out dummyNumber,
                 out maxComponentLength,
-                out getReturnLength,
+                out fileSystemFlags,
                 fileSystemNameBuffer,
                 fileSystemNameBuffer.Capacity);
             return fileSystemNameBuffer.ToString();

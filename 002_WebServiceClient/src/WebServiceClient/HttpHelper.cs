@@ -15,18 +15,18 @@ namespace WebServiceClient
 
         public static string CreateUrlValues(Dictionary<string, string> values, Encoding encoding)
         {
-            StringBuilder v = new StringBuilder();
+            StringBuilder query = new StringBuilder();
             foreach (KeyValuePair<string, string> kvp in values)
             {
-                if (v.Length > 0)
+                if (query.Length > 0)
                 {
-                    v.Append("&");
+                    query.Append("&");
                 }
 
-                v.Append(HttpUtility.UrlEncode(kvp.Key, encoding) + "=" + HttpUtility.UrlEncode(kvp.Value, encoding));
+                query.Append(HttpUtility.UrlEncode(kvp.Key, encoding) + "=" + HttpUtility.UrlEncode(kvp.Value, encoding));
             }
 
-            return v.ToString();
+            return query.ToString();
         }
 
         public static Dictionary<string, string> ParseUrlValues(string url)
@@ -36,23 +36,23 @@ namespace WebServiceClient
 
         public static Dictionary<string, string> ParseUrlValues(string url, Encoding encoding)
         {
-            Dictionary<string, string> d = new Dictionary<string, string>();
+            Dictionary<string, string> values = new Dictionary<string, string>();
             int questionMarkIndex = url.IndexOf('?');
             if (questionMarkIndex != -1 && questionMarkIndex + 1 < url.Length)
             {
                 url = url.Substring(questionMarkIndex + 1);
             }
-            foreach (string v in url.Split('&'))
+            foreach (string pair in url.Split('&'))
             {
-                string[] vv = v.Split(new[] { '=' }, 2);
-                if (vv.Length < 2)
+                string[] nameValue = pair.Split(new[] { '=' }, 2);
+                if (nameValue.Length < 2)
                 {
-                    d[HttpUtility.UrlDecode(vv[0], encoding)] = "";
+                    values[HttpUtility.UrlDecode(nameValue[0], encoding)] = "";
                     continue;
                 }
-                d[HttpUtility.UrlDecode(vv[0], encoding)] = HttpUtility.UrlDecode(vv[1], encoding);
+                values[HttpUtility.UrlDecode(nameValue[0], encoding)] = HttpUtility.UrlDecode(nameValue[1], encoding);
             }
-            return d;
+            return values;
         }
     }
 }

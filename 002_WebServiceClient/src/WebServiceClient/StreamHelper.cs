@@ -157,16 +157,16 @@ namespace WebServiceClient
       /// <exception cref="System.IO.IOException">ファイルを開けませんでした。</exception>
       public static FileStream GetNtfsFileStream(string path, FileMode mode, FileAccess access, FileShare share, int bufferSize, FileOptions options)
       {
-         var head = ((path.Length > 0 && path[0] != '\\') ? @"\\?\" : "");
-         var hand = Windows.NativeMethods.CreateFile(head + path, Windows.ApiHelper.EnumConvert(access), Windows.ApiHelper.EnumConvert(share), 0,
+         var prefix = ((path.Length > 0 && path[0] != '\\') ? @"\\?\" : "");
+         var handle = Windows.NativeMethods.CreateFile(prefix + path, Windows.ApiHelper.EnumConvert(access), Windows.ApiHelper.EnumConvert(share), 0,
                Windows.ApiHelper.EnumConvert(mode), Windows.ApiHelper.EnumConvert(options), IntPtr.Zero);
-         if( hand.IsInvalid ) {
+         if( handle.IsInvalid ) {
             throw new IOException(Windows.WinError.ToString(Marshal.GetLastWin32Error()));
          }
 
          var isAsync = (options & FileOptions.Asynchronous) != 0;
-         if( bufferSize > 0 ) { return new FileStream(hand, access, bufferSize, isAsync); }
-         return new FileStream(hand, access, BlockSize, isAsync);
+         if( bufferSize > 0 ) { return new FileStream(handle, access, bufferSize, isAsync); }
+         return new FileStream(handle, access, BlockSize, isAsync);
       }
 
 

@@ -79,17 +79,17 @@ namespace WebServiceClient
 				return DateTime.MinValue;
 			}
 			
-			SYSTEMTIME st1 = new SYSTEMTIME();
-			SYSTEMTIME st2 = new SYSTEMTIME();
-			if (NativeMethods.FileTimeToSystemTime(ref gmt, out st1) == false)
+			SYSTEMTIME utcTime = new SYSTEMTIME();
+			SYSTEMTIME localTime = new SYSTEMTIME();
+			if (NativeMethods.FileTimeToSystemTime(ref gmt, out utcTime) == false)
 			{
 				throw new ApplicationException("Error calling FileTimeToSystemTime: " + Marshal.GetLastWin32Error());
 			}
-			if (NativeMethods.SystemTimeToTzSpecificLocalTime(IntPtr.Zero, ref st1, out st2) == false)
+			if (NativeMethods.SystemTimeToTzSpecificLocalTime(IntPtr.Zero, ref utcTime, out localTime) == false)
 			{
 				throw new ApplicationException("Error calling SystemTimeToTzSpecificLocalTime: " + Marshal.GetLastWin32Error());
 			}
-			return new DateTime(st2.wYear, st2.wMonth, st2.wDay, st2.wHour, st2.wMinute, st2.wSecond);
+			return new DateTime(localTime.wYear, localTime.wMonth, localTime.wDay, localTime.wHour, localTime.wMinute, localTime.wSecond);
 		}
 
 		/// <summary>
@@ -99,15 +99,15 @@ namespace WebServiceClient
 		/// <returns>FILETIME</returns>
 		public static FILETIME TzSpecificLocalTimeToFileTime(DateTime local)
 		{
-			SYSTEMTIME st1 = new SYSTEMTIME(local);
-			SYSTEMTIME st2 = new SYSTEMTIME();
+			SYSTEMTIME localTime = new SYSTEMTIME(local);
+			SYSTEMTIME utcTime = new SYSTEMTIME();
 			FILETIME result = new FILETIME();
 
-			if (NativeMethods.TzSpecificLocalTimeToSystemTime(IntPtr.Zero, ref st1, out st2) == false)
+			if (NativeMethods.TzSpecificLocalTimeToSystemTime(IntPtr.Zero, ref localTime, out utcTime) == false)
 			{
 				throw new ApplicationException("Error calling SystemTimeToTzSpecificLocalTime: " + Marshal.GetLastWin32Error());
 			}
-			if (NativeMethods.SystemTimeToFileTime(ref st2, out result) == false)
+			if (NativeMethods.SystemTimeToFileTime(ref utcTime, out result) == false)
 			{
 				throw new ApplicationException("Error calling FileTimeToSystemTime: " + Marshal.GetLastWin32Error());
 			}

@@ -122,15 +122,15 @@ namespace WebServiceClient.NicoVideo
             const RegexOptions options = RegexOptions.Singleline | RegexOptions.IgnoreCase;
 
             // 目的のデータ (class="TXT12" かつ style="color:#666;" の要素) を探す
-            Match c2 = Regex.Match(html, "<(\\w+)(?=[^>]*\\sclass=\"TXT12\")(?=[^>]*\\sstyle=\"color:#666;\")[^>]*>(.*?)</\\1>", options);
-            if (c2.Success)
+            Match container = Regex.Match(html, "<(\\w+)(?=[^>]*\\sclass=\"TXT12\")(?=[^>]*\\sstyle=\"color:#666;\")[^>]*>(.*?)</\\1>", options);
+            if (container.Success)
             {
                 // 子要素 (<td><a>キーワード</a> (登録数)</td>) を処理する
-                foreach (Match c1 in Regex.Matches(c2.Groups[2].Value, "<td[^>]*>\\s*<a[^>]*>(.*?)</a>([^<]*)", options))
+                foreach (Match cell in Regex.Matches(container.Groups[2].Value, "<td[^>]*>\\s*<a[^>]*>(.*?)</a>([^<]*)", options))
                 {
                     // キーワードと登録数を取得する
-                    String word = HttpUtility.HtmlDecode(c1.Groups[1].Value);
-                    Int32 count = Int32.Parse(c1.Groups[2].Value.Split(new Char[] { ' ', '(', ')' }, StringSplitOptions.RemoveEmptyEntries)[0]);
+                    String word = HttpUtility.HtmlDecode(cell.Groups[1].Value);
+                    Int32 count = Int32.Parse(cell.Groups[2].Value.Split(new Char[] { ' ', '(', ')' }, StringSplitOptions.RemoveEmptyEntries)[0]);
 
                     // 追加する
                     if (!_tags.ContainsKey(word))
